@@ -1,0 +1,5 @@
+public class PlayerScoreData
+{
+	public string player_name;
+	public int score;
+}

@@ -1,0 +1,4 @@
+public enum eActiveEnemyType
+{
+	AET_ENEMY_OTHER
+}

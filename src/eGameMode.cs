@@ -1,0 +1,5 @@
+public enum eGameMode
+{
+	GM_ARCADE,
+	GM_SURVIVAL
+}

@@ -1,0 +1,6 @@
+public enum ePauseMenuType
+{
+	PAUSE_MENU_MAIN,
+	PAUSE_MENU_CONFIRM_EXIT,
+	PAUSE_MENU_SETTINGS
+}

@@ -1,0 +1,6 @@
+public enum eSettingsMenuType
+{
+	SMT_MAIN,
+	SMT_CALIBRATION,
+	SMT_BUTTON_LAYOUT
+}

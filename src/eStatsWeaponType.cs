@@ -1,0 +1,5 @@
+public enum eStatsWeaponType
+{
+	SWT_NONE,
+	SWT_FLAME
+}
