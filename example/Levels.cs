@@ -11,6 +11,7 @@ public static class Levels
 
 	public static void Register()
 	{
+		Resources.Register(T("achievement_icon"));
 		Engine.RegisterLevel(0, BuildSplash);
 		Engine.RegisterLevel(1, BuildMainMenu);
 		Engine.RegisterLevel(2, BuildVictory);

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Platform checks and the mapping of the 320x480 portrait layout onto the real screen: the layout
-/// is scaled evenly to fit, centred across and kept at the top. On a 320x480 portrait screen every
-/// rect comes back unchanged.
+/// is scaled evenly to fit from the top left corner, so rects inside a scroll view scale the same
+/// way. On a 320x480 portrait screen every rect comes back unchanged.
 /// </summary>
 public static class PlatformUtils
 {
@@ -43,8 +43,7 @@ public static class PlatformUtils
 	public static Rect GuiRect(float _x, float _y, float _w, float _h)
 	{
 		float scale = GetScale();
-		float x_offset = (Screen.width - 320 * scale) * 0.5f;
-		return new Rect(x_offset + _x * scale, _y * scale, _w * scale, _h * scale);
+		return new Rect(_x * scale, _y * scale, _w * scale, _h * scale);
 	}
 
 	/// <summary>

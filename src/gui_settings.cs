@@ -306,6 +306,21 @@ public class gui_settings : MonoBehaviour
 		if(GUIMy.Button(PlatformUtils.GuiRect(160, 30, 160, 50), s_controls_texts[1], "button_small", button_ix == 1)) button_ix = 1;
 		if(GUIMy.Button(PlatformUtils.GuiRect(0, 80, 160, 50), s_controls_texts[2], "button_small", button_ix == 2)) button_ix = 2;
 		if(GUIMy.Button(PlatformUtils.GuiRect(160, 80, 160, 50), s_controls_texts[3], "button_small", button_ix == 3)) button_ix = 3;
+		// Focus 0 to 3 are the control buttons, two to a row. Down from the second row goes to the
+		// sensitivity row of types 1 and 2, else to music (6).
+		if(globals.s_sony_xperia && m_button_ix < 4)
+		{
+			if(m_gui_my.GetKeyDown(KeyCode.LeftArrow) && m_button_ix % 2 == 1) --m_button_ix;
+			else if(m_gui_my.GetKeyDown(KeyCode.RightArrow) && m_button_ix % 2 == 0) ++m_button_ix;
+			else if(m_gui_my.GetKeyDown(KeyCode.UpArrow) && m_button_ix >= 2) m_button_ix -= 2;
+			else if(m_gui_my.GetKeyDown(KeyCode.DownArrow)) m_button_ix = m_button_ix < 2 ? m_button_ix + 2 : (m_controlls_type == 1 || m_controlls_type == 2 ? 4 : 6);
+			else if(m_gui_my.GetAcceptKeyDown())
+				button_ix = m_button_ix;
+			Color xperia_prev_color = GUI.color;
+			GUI.color = controls_color;
+			GUI.Box(PlatformUtils.GuiRect(2 + (m_button_ix % 2) * 160, 30 + (m_button_ix / 2) * 50, 156, 50), "", new GUIStyle("box_2_empty"));
+			GUI.color = xperia_prev_color;
+		}
 		switch(button_ix)
 		{
 			case 0: m_controlls_type = 0; break;

@@ -110,6 +110,7 @@ public class player_controller : MonoBehaviour
 	public static void PlayMusicAndSounds(bool _play_music)
 	{
 		AudioListener.pause = false;
+		gui_settings.ApplySoundVolume();
 		if (_play_music && gui_settings.GetMusic())
 			gui_settings.GetMusic().Play();
 	}

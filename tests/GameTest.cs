@@ -43,6 +43,21 @@ public abstract class GameTest : IDisposable
 		Assert.Null(Host.Start(_args.Concat(new[] { "--prefs", m_prefs }).ToArray()));
 	}
 
+	/// <summary>
+	/// Saves key, value pairs in the prefs file that Start opens.
+	/// </summary>
+	protected void SavePrefs(params object[] _pairs)
+	{
+		PlayerPrefs.Open(m_prefs);
+		for (int i = 0; i < _pairs.Length; i += 2)
+		{
+			if (_pairs[i + 1] is float value)
+				PlayerPrefs.SetFloat((string)_pairs[i], value);
+			else
+				PlayerPrefs.SetInt((string)_pairs[i], (int)_pairs[i + 1]);
+		}
+	}
+
 	protected void Play(params string[] _commands)
 	{
 		foreach (string command in _commands)
