@@ -134,12 +134,13 @@ public static class Host
 
 	public static void Frame()
 	{
+		int level = Application.loadedLevel;
 		Engine.Frame();
 		string screen = string.Join("\n", GUI.screen.ConvertAll(line => "  " + line));
 		if (screen == s_last_screen)
 			return;
 		s_last_screen = screen;
-		Engine.Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "=== {0:0.00} s, level {1} ===", Time.realtimeSinceStartup, Application.loadedLevel));
+		Engine.Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "=== {0:0.00} s, level {1} ===", Time.realtimeSinceStartup, level));
 		if (screen != "")
 			Engine.Out.WriteLine(screen);
 	}

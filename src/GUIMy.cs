@@ -1,17 +1,17 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Key and joypad navigation for a screen's buttons. The buttons drawn between BeginKeys and
 /// EndKeys are numbered; the arrows move the focus over them, the focused one looks selected and
-/// fires on the accept key. A key used by one GUIMy is locked for the others for the rest of the
-/// frame.
+/// fires on the accept key. A key that one GUIMy used counts for no other read in that frame.
 /// </summary>
 [Serializable]
 public class GUIMy : MonoBehaviour
 {
-	private static int s_keys_locked_frame = -1;
-	private static GUIMy s_keys_owner;
+	private static int s_used_keys_frame = -1;
+	private static List<string> s_used_keys = new List<string>();
 
 	private bool m_horizontal;
 	private int m_focus;
@@ -80,34 +80,38 @@ public class GUIMy : MonoBehaviour
 
 	public virtual bool GetKeyDown(KeyCode _key)
 	{
-		return UseKey(Input.GetKeyDown(_key));
+		return UseKey(_key.ToString());
 	}
 
 	public virtual bool GetAcceptKeyDown()
 	{
-		return UseKey(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown("joystick button 0"));
+		return UseKey("Return") || UseKey("joystick button 0");
 	}
 
 	public virtual bool GetCancelKeyDown()
 	{
-		return UseKey(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown("joystick button 1"));
+		return UseKey("Escape") || UseKey("joystick button 1");
 	}
 
 	/// <summary>
-	/// A key that is down counts for this GUIMy unless another one used a key this frame.
+	/// True once for a key that is down this frame; then it is used, for every GUIMy.
 	/// </summary>
-	private bool UseKey(bool _down)
+	private static bool UseKey(string _key)
 	{
-		if (!_down || (s_keys_locked_frame == Time.frameCount && s_keys_owner != this))
+		if (s_used_keys_frame != Time.frameCount)
+		{
+			s_used_keys_frame = Time.frameCount;
+			s_used_keys.Clear();
+		}
+		if (!Input.GetKeyDown(_key) || s_used_keys.Contains(_key))
 			return false;
-		s_keys_locked_frame = Time.frameCount;
-		s_keys_owner = this;
+		s_used_keys.Add(_key);
 		return true;
 	}
 
 	public static bool GetKeysLocked()
 	{
-		return s_keys_locked_frame == Time.frameCount;
+		return s_used_keys_frame == Time.frameCount && s_used_keys.Count > 0;
 	}
 
 	public static void Label(Rect _rect, string _text)

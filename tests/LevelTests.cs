@@ -1,0 +1,108 @@
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : GameTest
+{
+	[Fact]
+	public void FromTheMenuThePlaneSelectionWaitsOverThePausedWorld()
+	{
+		Start("--level", "1");
+		Play("click 160 184", "wait 0.1", "click 240 455", "wait 0.1");
+		Assert.Equal(5, Application.loadedLevel);
+		Play("wait 0.5");
+		Assert.True(Shows("\"Select plane\""));
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(GameObject.Find("Music").audio.isPlaying);
+		Play("click 240 100", "wait 0.1");
+		Assert.Equal(2, player_controller.s_plane_model_ix);
+		Assert.True(GameObject.Find("PlaneModel_2") && !GameObject.Find("PlaneModel_0"));
+		Play("key LeftArrow", "wait 0.1");
+		Assert.True(GameObject.Find("PlaneModel_0") && !GameObject.Find("PlaneModel_2"));
+		Play("click 160 300", "wait 0.2");
+		Assert.True(Shows("DrawTexture white_texture (StretchToFill) 0,0 320x480 alpha=0.4"));
+		Play("wait 0.5");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(GameObject.Find("Music").audio.isPlaying);
+		Assert.False(Shows("Select plane"));
+	}
+
+	[Fact]
+	public void ThePlaneCarouselFollowsTheSwipe()
+	{
+		gui_main_menu.s_initialized = true;
+		Start("--level", "5");
+		Play("wait 0.4", "click 160 300", "wait 0.6", "drag 100 300 160 300", "wait 0.6");
+		Assert.Equal(1, player_controller.s_plane_model_ix);
+		Assert.Equal(-16, GameObject.Find("PlanesRoot").transform.localPosition.x);
+		Play("drag 200 300 100 300", "wait 0.6");
+		Assert.Equal(0, player_controller.s_plane_model_ix);
+	}
+
+	[Fact]
+	public void StartedStraightAtAMissionTheWorldRunsWithMusic()
+	{
+		Start("--level", "5");
+		Play("wait 0.1");
+		Assert.False(Shows("Select plane"));
+		Assert.False(GameObject.Find("PlaneSelection"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(GameObject.Find("Music").audio.isPlaying);
+		Assert.True(camera_movement.s_camera_pos.z > 0);
+	}
+
+	[Fact]
+	public void TheVictoryShowsTheRegionsKillPercentagesAndContinuesToTheCheckpoint()
+	{
+		SavePrefs("level_ix", 11);
+		player_controller.s_player_score = 4200;
+		player_controller.s_player_coins = 35;
+		gui_victory_level.s_stast_type_name = "egypt";
+		globals.s_stats_killed = new int[29];
+		globals.s_stats_spawned = new int[29];
+		globals.s_stats_killed[2] = 1;
+		globals.s_stats_spawned[2] = 4;
+		globals.s_stats_killed[3] = 3;
+		globals.s_stats_spawned[3] = 4;
+		Start("--level", "2");
+		Play("wait 0.1");
+		Assert.True(Shows("Label \"4200\""));
+		Assert.True(Shows("Label \"35\""));
+		Assert.Contains("DrawTexture enemy_textures_egypt_2 (ScaleToFit) 17,160 50x50", GUI.screen);
+		Assert.Contains("Label \"25 %\" (text_small) 10,210 64x20", GUI.screen);
+		Assert.Contains("Label \"75 %\" (text_small) 87,210 64x20", GUI.screen);
+		Assert.True(Shows("\"Kill Percentage:   50 %\""));
+		Play("click 160 445", "wait 0.1");
+		Assert.Equal(11, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TheFullGameEndingFadesAndOffersAHarderRunOrTheMenu()
+	{
+		SavePrefs("level_ix", 5, "checkpoint_difficulty", 2);
+		Start("--level", "22");
+		Play("wait 4.3");
+		Assert.True(Shows("DrawTexture screen_textures_0 (StretchToFill) 0,0 320x480 alpha=0.") && Shows("DrawTexture screen_textures_1 (StretchToFill) 0,0 320x480 alpha=0."));
+		Play("wait 0.5");
+		Assert.Contains("DrawTexture screen_textures_1 (StretchToFill) 0,0 320x480", GUI.screen);
+		Play("click 80 450", "wait 0.1");
+		Assert.Equal(5, Application.loadedLevel);
+		Assert.Equal(2, globals.s_difficulty);
+		player_controller.s_player_score = 20000;
+		Start("--level", "22");
+		Play("wait 0.1", "key RightArrow", "key Return", "wait 0.1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(Shows("\"New High Score\""));
+	}
+
+	[Fact]
+	public void TheDemoEndingOnAndroidSellsTheFullGame()
+	{
+		SavePrefs("level_ix", 5);
+		Start("--level", "22", "--flag", "s_demo", "--platform", "android");
+		Play("click 160 380", "click 160 420");
+		Assert.Contains("url: market://details?id=com.TalroRen.AirAttackHD\n", m_out.ToString());
+		Assert.Contains("url: market://details?id=com.TalroRen.AirAttackHDPart2\n", m_out.ToString());
+		Play("click 160 460", "wait 0.1");
+		Assert.Equal(5, Application.loadedLevel);
+	}
+}
