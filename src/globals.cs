@@ -125,7 +125,8 @@ public class globals : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Draws the text over a dark copy of it moved down and right by _offset pixels.
+	/// Draws the text over a dark copy of it moved down and right by _offset pixels, both faded as
+	/// GUI.color is.
 	/// </summary>
 	private static void DrawShadowText(Rect _rect, string _text, Color _color, eTextAlign _align, string _style_name, float _offset, bool _translate)
 	{
@@ -134,9 +135,9 @@ public class globals : MonoBehaviour
 		GUIStyle style = new GUIStyle(_style_name);
 		style.alignment = _align == eTextAlign.TA_LEFT ? TextAnchor.MiddleLeft : (_align == eTextAlign.TA_RIGHT ? TextAnchor.MiddleRight : TextAnchor.MiddleCenter);
 		Color prev_color = GUI.color;
-		GUI.color = new Color(0, 0, 0, _color.a);
+		GUI.color = new Color(0, 0, 0, _color.a * prev_color.a);
 		GUI.Label(new Rect(_rect.x + _offset, _rect.y + _offset, _rect.width, _rect.height), _text, style);
-		GUI.color = _color;
+		GUI.color = new Color(_color.r, _color.g, _color.b, _color.a * prev_color.a);
 		GUI.Label(_rect, _text, style);
 		GUI.color = prev_color;
 	}

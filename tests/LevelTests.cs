@@ -106,3 +106,116 @@ public class LevelTests : GameTest
 		Assert.Equal(5, Application.loadedLevel);
 	}
 }
+
+public class PauseTests : GameTest
+{
+	[Fact]
+	public void EscapePausesTheWorldAndEachResumeKeyOrButtonPlaysItAgain()
+	{
+		Start("--level", "5");
+		Play("wait 0.2", "key Escape", "wait 0.1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("OnShowPauseMenu()", m_out.ToString());
+		Assert.True(GameObject.Find("PauseMenu").audio.isPlaying);
+		Assert.False(GameObject.Find("Music").audio.isPlaying);
+		Assert.True(Shows("Label \"Pause\" (text) 50,80 220x50 alpha=0."));
+		Play("wait 0.5");
+		Assert.Contains("Button \"Resume\" (button_selected) 50,130 220x50", GUI.screen);
+		Play("click 160 155", "wait 0.6");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(GameObject.Find("Music").audio.isPlaying);
+		foreach (string key in new[] { "Escape", "Pause", "Menu" })
+		{
+			Play("key " + key, "wait 0.6");
+			Assert.Equal(0, Time.timeScale);
+			Play("key " + key, "wait 0.6");
+			Assert.Equal(1, Time.timeScale);
+		}
+	}
+
+	[Fact]
+	public void PauseSettingsComeBackToThePauseMenuAndApplyOnResume()
+	{
+		Start("--level", "5");
+		Play("key Escape", "wait 0.6", "click 160 265", "wait 0.1");
+		Assert.True(Shows("\"Effects volume\""));
+		Play("click 200 390", "click 160 450", "wait 0.1");
+		Assert.True(Shows("Button \"Resume\""));
+		Assert.Equal(0.25f, PlayerPrefs.GetFloat("sound_volume"), 3);
+		Play("click 160 155", "wait 0.6");
+		Assert.Equal(0.25f, AudioListener.volume, 3);
+	}
+
+	[Fact]
+	public void ExitToMenuAsksAndNoGoesBackYesLoadsTheMenu()
+	{
+		Start("--level", "5");
+		Play("key Escape", "wait 0.6", "click 160 325", "wait 0.1");
+		Assert.Contains("Button \"No\" (button_selected) 190,220 100x50", GUI.screen);
+		Play("click 240 245", "wait 0.1");
+		Assert.True(Shows("Button \"Exit to menu\""));
+		Play("click 160 325", "wait 0.1", "key LeftArrow", "key Return", "wait 0.1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void DebugPauseWidgetsShowFpsClearAndJumpFiringThePassedTriggersOnResume()
+	{
+		SavePrefs("achievement_0_0", 1);
+		Start("--level", "5", "--flag", "s_debug");
+		Play("key Escape", "wait 0.6", "click 20 35", "wait 0.6");
+		Assert.True(Shows("Label \"FPS: 30\" (label) 250,0 70x20"));
+		globals.s_stats_killed[1] = 3;
+		Play("click 240 20", "click 240 60");
+		Assert.Equal(0, globals.s_stats_killed[1]);
+		Assert.False(Achievements.s_achievements[0].done);
+		Play("drag 12 425 60 425");
+		Assert.Equal(1083.33f, camera_movement.s_camera_pos.z, 1);
+		Assert.False(Shows("\"4:00\""));
+		Play("click 160 155", "wait 0.1");
+		Assert.True(Shows("\"4:00\""));
+	}
+}
+
+public class MissionTests : GameTest
+{
+	[Fact]
+	public void AMissionPlayedToItsEndSavesItsResultsAndLeadsToTheNext()
+	{
+		Start("--level", "5");
+		Play("wait 4");
+		GameObject.Find("Enemy").SendMessage("OnDamage", 100f);
+		Play("wait 127");
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.True(Shows("Label \"100\" (text_small) 120,70 100x30"));
+		Assert.Contains("DrawTexture enemy_textures_1 (ScaleToFit) 17,160 50x50", GUI.screen);
+		Assert.True(Shows("\"Kill Percentage:   100 %\""));
+		Assert.Equal(100, PlayerPrefs.GetInt("mission_score_high0"));
+		Assert.Equal(100, PlayerPrefs.GetInt("mission_kill_percentage_high0"));
+		Assert.Equal(0, PlayerPrefs.GetInt("MissionPassedIx"));
+		Assert.True(Achievements.s_achievements[0].done);
+		Play("click 160 445", "wait 0.1");
+		Assert.Equal(7, Application.loadedLevel);
+		Start("--level", "1");
+		Play("click 160 184", "wait 0.1", "key UpArrow", "wait 0.6");
+		Assert.True(Shows("\"Score: 100       Kill Percentage: 100%\""));
+		Assert.Equal(1, gui_main_menu.s_mission_unlocked_ix);
+		Play("click 80 455", "wait 0.1", "click 160 119", "wait 0.1");
+		Assert.Equal(7, Application.loadedLevel);
+		Assert.Equal(100, player_controller.s_player_score);
+	}
+
+	[Fact]
+	public void AfterTheLastMissionTheVictoryLeadsToTheFinishedGameAHarderRunAway()
+	{
+		globals.s_difficulty = 1;
+		Start("--level", "21");
+		Play("wait 131");
+		Assert.Equal("sea", gui_victory_level.s_stast_type_name);
+		Play("click 160 445", "wait 0.1");
+		Assert.Equal(22, Application.loadedLevel);
+		Assert.Equal(5, PlayerPrefs.GetInt("level_ix"));
+		Assert.Equal(2, PlayerPrefs.GetInt("checkpoint_difficulty"));
+	}
+}

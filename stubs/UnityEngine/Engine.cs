@@ -27,7 +27,8 @@ namespace UnityEngine
 			s_levels[ix] = builder;
 		}
 
-		/// <summary>Back to a new start: no levels, objects, time, input or GUI state.</summary>
+		/// <summary>Back to a new start: no levels, objects, input or GUI state. The frame count and
+		/// time go on, so that nothing remembered from an earlier frame can match a new one.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject o in s_objects.ToArray())
@@ -35,8 +36,6 @@ namespace UnityEngine
 			s_objects.Clear();
 			s_levels.Clear();
 			s_pending_level = -1;
-			Time.s_time = 0;
-			Time.frameCount = 0;
 			Time.timeScale = 1;
 			Time.deltaTime = 0;
 			Input.EndFrame();
