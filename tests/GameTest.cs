@@ -76,6 +76,7 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
+		Engine.Reset();
 		File.Delete(m_prefs);
 		Assert.DoesNotContain("error:", m_out.ToString());
 	}
