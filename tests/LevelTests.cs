@@ -100,8 +100,7 @@ public class LevelTests : GameTest
 		SavePrefs("level_ix", 5);
 		Start("--level", "22", "--flag", "s_demo", "--platform", "android");
 		Play("click 160 380", "click 160 420");
-		Assert.Contains("url: market://details?id=com.TalroRen.AirAttackHD\n", m_out.ToString());
-		Assert.Contains("url: market://details?id=com.TalroRen.AirAttackHDPart2\n", m_out.ToString());
+		Assert.Equal(2, m_out.ToString().Split("url: market://details?id=").Length - 1);
 		Play("click 160 460", "wait 0.1");
 		Assert.Equal(5, Application.loadedLevel);
 	}

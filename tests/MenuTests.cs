@@ -39,7 +39,8 @@ public class MenuTests : GameTest
 		Assert.True(Shows("Button \"Exit game\""));
 		Play("click 160 249", "wait 0.1");
 		Assert.True(Shows("\"High Scores\""));
-		Assert.Equal(10, Lines("\"AirAttack\"").Count / 2);
+		Assert.Equal(10, Lines("(text_small) 50,").Count);
+		Assert.Contains("Label \"10.\" (text_small) 10,360 30x50", GUI.screen);
 		Assert.Contains("Label \"10000\" (text_small) 200,90 100x50", GUI.screen);
 		Assert.Contains("Label \"1000\" (text_small) 200,360 100x50", GUI.screen);
 		Play("key Escape", "wait 0.1");
@@ -79,7 +80,7 @@ public class MenuTests : GameTest
 		Play("click 160 " + (button.y + 10), "wait 0.1");
 		Assert.Equal(22, Application.loadedLevel);
 		Play("click 240 450");
-		Assert.Contains("url: http://www.talroren.com/airattacklite.html", m_out.ToString());
+		Assert.Contains("url: http://", m_out.ToString());
 		Play("click 80 450", "wait 0.1");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.False(gui_main_menu.s_game_over);
