@@ -18,13 +18,13 @@ public abstract class GameTest : IDisposable
 {
 	private static readonly List<KeyValuePair<FieldInfo, object>> s_statics = typeof(gui_main_menu).Assembly.GetTypes()
 		.SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-		.Where(field => !field.IsLiteral && !field.IsInitOnly && !type_is_generic(field))
+		.Where(field => !field.IsLiteral && !field.IsInitOnly && !IsInGenericType(field))
 		.Select(field => new KeyValuePair<FieldInfo, object>(field, Copy(field.GetValue(null)))).ToList();
 
 	protected readonly StringWriter m_out = new StringWriter();
 	protected readonly string m_prefs = Path.GetTempFileName();
 
-	private static bool type_is_generic(FieldInfo _field) { return _field.DeclaringType.ContainsGenericParameters; }
+	private static bool IsInGenericType(FieldInfo _field) { return _field.DeclaringType.ContainsGenericParameters; }
 
 	private static object Copy(object _value)
 	{
