@@ -70,12 +70,12 @@ public static class PlatformUtils
 	}
 
 	/// <summary>
-	/// Moves a layout y down by the room left below the layout, so it keeps its distance from the
-	/// bottom on taller screens.
+	/// Moves a layout y down by half the room left below the layout, so the layout stands centred
+	/// on taller screens.
 	/// </summary>
 	public static float GetGuiInvYPos(float _y)
 	{
-		return _y + (Screen.height / GetScale() - 480);
+		return _y + (Screen.height / GetScale() - 480) / 2;
 	}
 
 	/// <summary>

@@ -18,7 +18,6 @@ public class globals : MonoBehaviour
 	public static bool s_all_missions_unlocked = false;
 	public static bool s_debug_show_plane_select_always = false;
 	public static bool s_use_survival = true;
-	public static bool s_use_achievements = true;
 
 	public static globals s_instance;
 
@@ -46,6 +45,14 @@ public class globals : MonoBehaviour
 	public static int s_last_missions_ix
 	{
 		get { return 8 - (PlatformUtils.IsAndroid() ? 1 : 0) - (s_android_part_2 ? 3 : 0); }
+	}
+
+	/// <summary>
+	/// The main menu has room for the Achievements row only in the full build off Android.
+	/// </summary>
+	public static bool s_use_achievements
+	{
+		get { return !s_demo && !PlatformUtils.IsAndroid(); }
 	}
 
 	public virtual void Awake()

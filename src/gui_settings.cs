@@ -302,10 +302,10 @@ public class gui_settings : MonoBehaviour
 			controls_color.g = controls_color.b = controls_color.a = Mathf.PingPong(Time.realtimeSinceStartup * 1.0f, 0.5f)+0.5f;
 			controls_color.r = 1;
 		}
-		if(GUIMy.Button(PlatformUtils.GuiRect(0, 30, 160, 50), s_controls_texts[0], "button_small", button_ix == 0)) button_ix = 0;
-		if(GUIMy.Button(PlatformUtils.GuiRect(160, 30, 160, 50), s_controls_texts[1], "button_small", button_ix == 1)) button_ix = 1;
-		if(GUIMy.Button(PlatformUtils.GuiRect(0, 80, 160, 50), s_controls_texts[2], "button_small", button_ix == 2)) button_ix = 2;
-		if(GUIMy.Button(PlatformUtils.GuiRect(160, 80, 160, 50), s_controls_texts[3], "button_small", button_ix == 3)) button_ix = 3;
+		if(GUIMy.Button(PlatformUtils.GuiRect(0, 30, 160, 50), s_controls_texts_translated[0], "button_small", button_ix == 0)) button_ix = 0;
+		if(GUIMy.Button(PlatformUtils.GuiRect(160, 30, 160, 50), s_controls_texts_translated[1], "button_small", button_ix == 1)) button_ix = 1;
+		if(GUIMy.Button(PlatformUtils.GuiRect(0, 80, 160, 50), s_controls_texts_translated[2], "button_small", button_ix == 2)) button_ix = 2;
+		if(GUIMy.Button(PlatformUtils.GuiRect(160, 80, 160, 50), s_controls_texts_translated[3], "button_small", button_ix == 3)) button_ix = 3;
 		// Focus 0 to 3 are the control buttons, two to a row. Down from the second row goes to the
 		// sensitivity row of types 1 and 2, else to music (6).
 		if(globals.s_sony_xperia && m_button_ix < 4)
@@ -515,12 +515,12 @@ public class gui_settings : MonoBehaviour
 			controls_color.g = controls_color.b = controls_color.a = Mathf.PingPong(Time.realtimeSinceStartup * 1.0f, 0.5f)+0.5f;
 			controls_color.r = 1;
 		}
-		if(GUIMy.Button(PlatformUtils.GuiRect(0, 75, 160, 50), s_controls_texts[0], "button_small", button_ix == 0))
+		if(GUIMy.Button(PlatformUtils.GuiRect(0, 75, 160, 50), s_controls_texts_translated[0], "button_small", button_ix == 0))
 		{
 			m_button_ix = 0;
 			button_ix = 0;
 		}
-		if(GUIMy.Button(PlatformUtils.GuiRect(160, 75, 160, 50), s_controls_texts[1], "button_small", button_ix == 1))
+		if(GUIMy.Button(PlatformUtils.GuiRect(160, 75, 160, 50), s_controls_texts_translated[1], "button_small", button_ix == 1))
 		{
 			m_button_ix = 1;
 			button_ix = 1;

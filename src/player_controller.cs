@@ -102,14 +102,14 @@ public class player_controller : MonoBehaviour
 
 	public static void PauseMusicAndSounds()
 	{
-		AudioListener.pause = true;
+		// The pause sound and the music ignore the listener volume, so only the effects go quiet.
+		AudioListener.volume = 0;
 		if (gui_settings.GetMusic())
 			gui_settings.GetMusic().Pause();
 	}
 
 	public static void PlayMusicAndSounds(bool _play_music)
 	{
-		AudioListener.pause = false;
 		gui_settings.ApplySoundVolume();
 		if (_play_music && gui_settings.GetMusic())
 			gui_settings.GetMusic().Play();
@@ -200,6 +200,9 @@ public class player_controller : MonoBehaviour
 		}
 		SaveHigher("mission_score_high" + globals.s_game_mode_sufix[game_mode] + mission_ix, s_player_score);
 		SaveHigher("mission_kill_percentage_high" + globals.s_game_mode_sufix[game_mode] + mission_ix, spawned == 0 ? 0 : killed * 100 / spawned);
+		// The Chinese build's main menu shows a new total highest score when it opens.
+		if (s_player_score > PlayerPrefs.GetInt("total_highest_score", 0))
+			gui_main_menu.s_show_high_score_msg = true;
 		SaveHigher("total_highest_score", s_player_score);
 		globals.s_total_highest_score = PlayerPrefs.GetInt("total_highest_score", 0);
 		if (game_mode == (int)eGameMode.GM_ARCADE && mission_ix > gui_main_menu.s_mission_passed_ix)

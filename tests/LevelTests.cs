@@ -117,12 +117,14 @@ public class PauseTests : GameTest
 		Assert.Contains("OnShowPauseMenu()", m_out.ToString());
 		Assert.True(GameObject.Find("PauseMenu").audio.isPlaying);
 		Assert.False(GameObject.Find("Music").audio.isPlaying);
+		Assert.Equal(0, AudioListener.volume);
 		Assert.True(Shows("Label \"Pause\" (text) 50,80 220x50 alpha=0."));
 		Play("wait 0.5");
 		Assert.Contains("Button \"Resume\" (button_selected) 50,130 220x50", GUI.screen);
 		Play("click 160 155", "wait 0.6");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(GameObject.Find("Music").audio.isPlaying);
+		Assert.Equal(1, AudioListener.volume);
 		foreach (string key in new[] { "Escape", "Pause", "Menu" })
 		{
 			Play("key " + key, "wait 0.6");
@@ -156,6 +158,7 @@ public class PauseTests : GameTest
 		Play("click 160 325", "wait 0.1", "key LeftArrow", "key Return", "wait 0.1");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1, AudioListener.volume);
 	}
 
 	[Fact]
@@ -209,12 +212,24 @@ public class MissionTests : GameTest
 	public void AfterTheLastMissionTheVictoryLeadsToTheFinishedGameAHarderRunAway()
 	{
 		globals.s_difficulty = 1;
-		Start("--level", "21");
+		SavePrefs("level_ix", 21, "total_highest_score", 500);
+		player_controller.s_player_score = 600;
+		Start("--level", "21", "--flag", "s_chinese_version");
 		Play("wait 131");
 		Assert.Equal("sea", gui_victory_level.s_stast_type_name);
 		Play("click 160 445", "wait 0.1");
 		Assert.Equal(22, Application.loadedLevel);
 		Assert.Equal(5, PlayerPrefs.GetInt("level_ix"));
 		Assert.Equal(2, PlayerPrefs.GetInt("checkpoint_difficulty"));
+		Play("wait 0.5", "click 160 455", "wait 0.1");
+		Assert.True(Shows("\"New High Score\""));
+		Assert.True(Shows("Label \"600\" (text) 110,200"));
+		Play("click 160 425", "wait 0.1", "key Escape", "wait 0.1");
+		Assert.True(Shows("Button \"New Game\""));
+		player_controller.s_player_score = 400;
+		Start("--level", "21", "--flag", "s_chinese_version");
+		Play("wait 0.6", "click 160 300", "wait 131", "click 160 445", "wait 0.5", "click 160 455", "wait 0.1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(Shows("New High Score"));
 	}
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,17 @@ public class MenuTests : GameTest
 		Play("click 160 380", "wait 0.1");
 		Assert.True(Shows("\"Control\""));
 		Assert.True(Shows("Button \"Buttons Layout\""));
+		foreach (string platform in new[] { "desktop", "iphone", "android" })
+			foreach (string screen in new[] { "320x480", "480x800", "480x854" })
+				foreach (string flag in new[] { "s_debug", "s_demo", "s_motorola" })
+				{
+					globals.s_demo = globals.s_motorola = false;
+					Start("--level", "1", "--platform", platform, "--screen", screen, "--flag", flag);
+					Play("wait 0.1");
+					Assert.Equal(platform != "android" && flag != "s_demo", Shows("Button \"Achievements\""));
+					foreach (string line in Lines("Button \""))
+						Assert.True(Rect(line).y + Rect(line).height <= Screen.height, platform + " " + screen + " " + flag + ": " + line);
+				}
 	}
 
 	[Fact]
@@ -57,6 +69,8 @@ public class MenuTests : GameTest
 		Assert.False(Shows("\"White Storm - Oil Field\""));
 		Assert.True(Shows("Label \"3300\""));
 		Assert.True(Shows("Label \"7000\" (text) 110,370"));
+		Play("click 160 445", "wait 0.1", "click 160 380", "wait 0.1");
+		Assert.Contains("Button \"重力感应\" (button_small) 0,80 160x50", GUI.screen);
 	}
 
 	[Fact]
@@ -76,7 +90,7 @@ public class MenuTests : GameTest
 	{
 		Start("--level", "1", "--flag", "s_demo");
 		Play("wait 0.1");
-		Rect button = Rect("Full Version Info");
+		Rect button = Rect("Button \"Full Version Info\"");
 		Play("click 160 " + (button.y + 10), "wait 0.1");
 		Assert.Equal(22, Application.loadedLevel);
 		Play("click 240 450");
@@ -91,7 +105,7 @@ public class MenuTests : GameTest
 	{
 		Start("--level", "1", "--flag", "s_motorola");
 		Play("wait 0.1");
-		Play("click 160 " + (Rect("About").y + 10), "wait 0.1");
+		Play("click 160 " + (Rect("Button \"About\"").y + 10), "wait 0.1");
 		Assert.True(Shows("DrawTexture info_texture"));
 		Play("click 160 465", "wait 0.1");
 		Assert.True(Shows("Button \"About\""));
@@ -242,12 +256,13 @@ public class MenuTests : GameTest
 		Assert.Equal(8, gui_main_menu.s_mission_unlocked_ix);
 	}
 
-	private static Rect Rect(string _button)
+	/// <summary>
+	/// The rect of the first printed line that holds the text.
+	/// </summary>
+	private static Rect Rect(string _text)
 	{
-		string line = Lines("Button \"" + _button + "\"")[0];
-		string[] parts = line.Split(' ');
-		string[] position = parts[parts.Length - 2].Split(',');
-		return new Rect(float.Parse(position[0]), float.Parse(position[1]), 0, 0);
+		float[] numbers = Regex.Match(Lines(_text)[0], @" ([\d.]+),([\d.]+) ([\d.]+)x([\d.]+)").Groups.Cast<Group>().Skip(1).Select(group => float.Parse(group.Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		return new Rect(numbers[0], numbers[1], numbers[2], numbers[3]);
 	}
 
 	private static float Scroll()

@@ -36,7 +36,7 @@ public class SettingsTests : GameTest
 	public void XperiaKeysMoveOverTheRowsAndChangeTheValues()
 	{
 		Start("--level", "1", "--platform", "android", "--screen", "854x480", "--touchpad");
-		Play("wait 0.1", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key Return", "wait 0.1");
+		Play("wait 0.1", "key DownArrow", "key DownArrow", "key DownArrow", "key Return", "wait 0.1");
 		Assert.True(globals.s_sony_xperia);
 		Assert.False(Shows("Buttons Layout"));
 		Play("key RightArrow", "key DownArrow", "key Return", "key DownArrow", "key LeftArrow", "key DownArrow", "key LeftArrow", "key LeftArrow", "key Escape", "wait 0.1");
@@ -50,11 +50,11 @@ public class SettingsTests : GameTest
 	public void ChineseXperiaHasItsOwnScreen()
 	{
 		Start("--level", "1", "--platform", "android", "--screen", "854x480", "--touchpad", "--flag", "s_chinese_version");
-		Play("wait 0.1", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key Return", "wait 0.1");
-		Assert.Contains("Button \"Relative Touch\" (button_selected) 160,75 160x50", GUI.screen);
-		Assert.False(Shows("\"Tilt\""));
+		Play("wait 0.1", "key DownArrow", "key DownArrow", "key DownArrow", "key Return", "wait 0.1");
+		Assert.Contains("Button \"相对触摸\" (button_selected) 160,75 160x50", GUI.screen);
+		Assert.False(Shows("\"重力感应\""));
 		Play("key DownArrow", "key RightArrow", "key UpArrow", "key LeftArrow", "key Return", "wait 0.1");
-		Assert.Contains("Button \"Touch\" (button_selected) 0,75 160x50", GUI.screen);
+		Assert.Contains("Button \"触摸\" (button_selected) 0,75 160x50", GUI.screen);
 		Assert.False(Shows("Touch sensitivity"));
 		Play("key DownArrow", "key LeftArrow", "key Escape", "wait 0.1");
 		Assert.Equal(0, PlayerPrefs.GetInt("controlls_type"));

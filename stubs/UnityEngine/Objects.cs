@@ -264,7 +264,6 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static float volume = 1;
-		public static bool pause;
 	}
 
 	public class GUIElement : Behaviour
