@@ -12,6 +12,7 @@ public static class Levels
 	public static void Register()
 	{
 		Resources.Register(T("achievement_icon"));
+		s_skin = Skin();
 		Engine.RegisterLevel(0, BuildSplash);
 		Engine.RegisterLevel(1, BuildMainMenu);
 		Engine.RegisterLevel(2, BuildVictory);
@@ -44,10 +45,12 @@ public static class Levels
 	}
 
 	private static Font[] s_fonts;
+	private static GUISkin s_skin;
 
 	/// <summary>
 	/// The skin of every screen, with the custom styles that the scripts name; one set of fonts
-	/// serves the skin and gui_settings.
+	/// serves the skin and gui_settings. It is built once, as the game's one skin asset is, and
+	/// every level gets the same one.
 	/// </summary>
 	private static GUISkin Skin()
 	{
@@ -89,7 +92,7 @@ public static class Levels
 	{
 		new GameObject("Main Camera").AddComponent<Camera>();
 		gui_splash_screen splash = new GameObject("Splash").AddComponent<gui_splash_screen>();
-		splash.mySkin = Skin();
+		splash.mySkin = s_skin;
 		splash.splash_textures = new SplashTextureInfo[] {
 			new SplashTextureInfo { splash_texture = T("splash_texture_0"), background_color = new Color(0, 0, 0, 1) },
 			new SplashTextureInfo { splash_texture = T("splash_texture_1"), background_color = new Color(1, 1, 1, 1) } };
@@ -106,7 +109,7 @@ public static class Levels
 		debug_texture.pixelInset = new Rect(Screen.width / 2 - 50, Screen.height - 40, 100, 40);
 		GameObject menu = new GameObject("MainMenu");
 		gui_main_menu main_menu = menu.AddComponent<gui_main_menu>();
-		main_menu.mySkin = Skin();
+		main_menu.mySkin = s_skin;
 		AddSettings(menu, false);
 		main_menu.hole_texture = T("hole_texture");
 		main_menu.debug_texture = debug_texture;
@@ -132,7 +135,7 @@ public static class Levels
 	{
 		Music();
 		gui_victory_level victory = new GameObject("Victory").AddComponent<gui_victory_level>();
-		victory.mySkin = Skin();
+		victory.mySkin = s_skin;
 		victory.gui_victory_texture = T("gui_victory_texture");
 		victory.enemy_textures = Textures("enemy_textures", 6);
 		victory.enemy_textures_siberia = Textures("enemy_textures_siberia", 6);
@@ -144,19 +147,18 @@ public static class Levels
 	{
 		Music();
 		gui_victory_finished_game_level finished = new GameObject("FinishedGame").AddComponent<gui_victory_finished_game_level>();
-		finished.mySkin = Skin();
+		finished.mySkin = s_skin;
 		finished.screen_textures = Textures("screen_textures", 2);
 	}
 
 	private static void BuildMission()
 	{
-		GUISkin skin = Skin();
 		new GameObject("Globals").AddComponent<globals>();
 		Music();
 
 		GameObject pause = new GameObject("PauseMenu");
 		gui_pause_menu pause_menu = pause.AddComponent<gui_pause_menu>();
-		pause_menu.mySkin = skin;
+		pause_menu.mySkin = s_skin;
 		pause_menu.pause_sound = Sound(pause);
 		AddSettings(pause, true);
 
@@ -180,10 +182,10 @@ public static class Levels
 
 		GameObject planes_root = new GameObject("PlanesRoot");
 		gui_plane_selection plane_selection = new GameObject("PlaneSelection").AddComponent<gui_plane_selection>();
-		plane_selection.mySkin = skin;
+		plane_selection.mySkin = s_skin;
 		plane_selection.planes_root_trans = planes_root.transform;
 
-		new GameObject("Victory").AddComponent<gui_victory>().mySkin = skin;
+		new GameObject("Victory").AddComponent<gui_victory>().mySkin = s_skin;
 
 		// Registers when the camera comes within 250, at z 150.
 		GameObject enemy = new GameObject("Enemy");

@@ -131,7 +131,8 @@ public class MenuTests : GameTest
 		for (int i = 0; i < 6; ++i)
 			Play("drag 160 420 160 40");
 		Play("wait 5");
-		Assert.Equal(1120, Scroll());
+		Assert.Equal(376, Scroll());
+		Assert.True(Shows("\"Mission 9 - Survival\""));
 		Play("click 160 455", "wait 0.1");
 		Assert.True(Shows("Button \"New Game\""));
 	}
@@ -149,7 +150,7 @@ public class MenuTests : GameTest
 		Assert.Equal(175, Scroll());
 		Play("drag 160 300 160 250", "wait 0.6", "drag 160 300 160 250", "wait 0.6", "key DownArrow", "wait 0.6");
 		Assert.Equal(2, gui_main_menu.s_mission_selected_ix);
-		Assert.Equal(350, Scroll());
+		Assert.Equal(345, Scroll());
 		Play("drag 160 250 160 300", "wait 0.6", "key UpArrow", "wait 0.6", "key UpArrow", "wait 0.6");
 		Assert.Equal(0, gui_main_menu.s_mission_selected_ix);
 	}

@@ -69,6 +69,9 @@ public class SettingsTests : GameTest
 		GUISkin skin = GameObject.Find("MainMenu").GetComponent<gui_main_menu>().mySkin;
 		Assert.Equal("font_480_normal", skin.font.name);
 		Assert.Equal("font_480_small", skin.customStyles[8].font.name);
+		Play("click 160 184", "wait 0.1", "click 240 455", "wait 0.6", "click 160 300", "wait 0.6", "key Escape", "wait 0.6", "click 160 265", "wait 0.1");
+		Assert.True(Shows("\"Effects volume\""));
+		Assert.Equal("font_480_normal", GameObject.Find("PauseMenu").GetComponent<gui_pause_menu>().mySkin.font.name);
 		Start("--level", "1", "--platform", "android", "--screen", "640x960");
 		skin = GameObject.Find("MainMenu").GetComponent<gui_main_menu>().mySkin;
 		Assert.Equal("font_normal", skin.font.name);

@@ -217,8 +217,14 @@ namespace UnityEngine
 			return text;
 		}
 
+		/// <summary>
+		/// Shows the content at the scroll position held within the content's range, as the
+		/// engine's scroll bars do, and returns that position.
+		/// </summary>
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
+			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Math.Max(0, viewRect.width - position.width));
+			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Math.Max(0, viewRect.height - position.height));
 			Add("ScrollView", "", null, "scrollview", ref position, " scroll=" + Number(scrollPosition.y));
 			s_in_scroll_view = true;
 			s_clip = position;
