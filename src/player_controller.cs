@@ -177,10 +177,15 @@ public class player_controller : MonoBehaviour
 		PlayerPrefs.SetInt("checkpoint_game_mode", globals.s_game_mode);
 	}
 
-	private static void SaveHigher(string _key, int _value)
+	/// <summary>
+	/// Saves the value where it beats the saved one; returns whether it did.
+	/// </summary>
+	private static bool SaveHigher(string _key, int _value)
 	{
-		if (_value > PlayerPrefs.GetInt(_key, 0))
-			PlayerPrefs.SetInt(_key, _value);
+		if (_value <= PlayerPrefs.GetInt(_key, 0))
+			return false;
+		PlayerPrefs.SetInt(_key, _value);
+		return true;
 	}
 
 	/// <summary>
@@ -201,9 +206,8 @@ public class player_controller : MonoBehaviour
 		SaveHigher("mission_score_high" + globals.s_game_mode_sufix[game_mode] + mission_ix, s_player_score);
 		SaveHigher("mission_kill_percentage_high" + globals.s_game_mode_sufix[game_mode] + mission_ix, spawned == 0 ? 0 : killed * 100 / spawned);
 		// The Chinese build's main menu shows a new total highest score when it opens.
-		if (s_player_score > PlayerPrefs.GetInt("total_highest_score", 0))
+		if (SaveHigher("total_highest_score", s_player_score))
 			gui_main_menu.s_show_high_score_msg = true;
-		SaveHigher("total_highest_score", s_player_score);
 		globals.s_total_highest_score = PlayerPrefs.GetInt("total_highest_score", 0);
 		if (game_mode == (int)eGameMode.GM_ARCADE && mission_ix > gui_main_menu.s_mission_passed_ix)
 		{
