@@ -461,6 +461,9 @@ public class gui_settings : MonoBehaviour
 			}
 		}
 		m_sound_volume = GUI.HorizontalSlider(PlatformUtils.GuiRectNS(0 + 160, 370, 160, 40), m_sound_volume, 0, 1);
+		// In the pause menu the listener stays silent; Resume applies the effects volume.
+		if(m_sound_volume != volume && Time.timeScale != 0)
+			ApplySoundVolume();
 
 		// On release after an effects change, the button sound plays once as a preview.
 		if(Input.GetMouseButtonUp(0))
@@ -634,7 +637,11 @@ public class gui_settings : MonoBehaviour
 			}
 		}
 		if(prev_sound_volume != m_sound_volume)
+		{
 			m_button_ix = 4;
+			if(Time.timeScale != 0)
+				ApplySoundVolume();
+		}
 		if(m_gui_my.ButtonCancel(PlatformUtils.GuiRect(0 + 40, 425, 240, 50), "Back",
 										!globals.s_chinese_version ? "button_small" : "button"))
 		{

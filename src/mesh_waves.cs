@@ -38,9 +38,9 @@ public class mesh_waves : MonoBehaviour
 
 		for (int n = 0; n < UnityScript.Lang.Extensions.get_length(vertices); n = checked(n + 1))
 		{
-			// Repeat keeps the phase within 0..2π, so the index stays in 0..359, and each vertex
-			// is offset by 2 radians.
-			vertices[n].y = sin_table[checked((int)Mathf.Floor((float)57.29578 * Mathf.Repeat(waves_speedor * Time.time + (float)n * 2, 6.28318548f)))] * waves_heightor;
+			// Repeat keeps the phase within 0..2π, and a phase that rounds to 360 degrees wraps to
+			// index 0, so the index stays in 0..359. Each vertex is offset by 2 radians.
+			vertices[n].y = sin_table[checked((int)Mathf.Floor((float)57.29578 * Mathf.Repeat(waves_speedor * Time.time + (float)n * 2, 6.28318548f))) % 360] * waves_heightor;
 		}
 		
 		// Writes to the shared mesh, so every object using that mesh moves with it.

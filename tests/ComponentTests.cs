@@ -274,5 +274,11 @@ public class ComponentTests : GameTest
 			Assert.Equal(Mathf.Sin(0.017453292f * Mathf.Floor(57.29578f * phase)) * 0.25f, mesh.vertices[n].y, 5);
 		}
 		Assert.NotEqual(Vector3.zero, mesh.normals[0]);
+		// At time 1 the first vertex's phase rounds to a full turn, which reads the table's first entry.
+		Time.timeScale = 0;
+		typeof(Time).GetField("s_time", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1.0);
+		GameObject.Find("Water").GetComponent<mesh_waves>().waves_speedor = 6.283185f;
+		Play("wait 0.04");
+		Assert.Equal(0, mesh.vertices[0].y);
 	}
 }

@@ -141,6 +141,7 @@ public class PauseTests : GameTest
 		Play("key Escape", "wait 0.6", "click 160 265", "wait 0.1");
 		Assert.True(Shows("\"Effects volume\""));
 		Play("click 200 390", "click 160 450", "wait 0.1");
+		Assert.Equal(0, AudioListener.volume);
 		Assert.True(Shows("Button \"Resume\""));
 		Assert.Equal(0.25f, PlayerPrefs.GetFloat("sound_volume"), 3);
 		Play("click 160 155", "wait 0.6");

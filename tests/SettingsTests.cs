@@ -20,6 +20,7 @@ public class SettingsTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt("buttons_layout"));
 		Play("click 160 450", "wait 0.1", "click 200 340", "click 240 390");
 		Assert.Equal(0.2f, GameObject.Find("Music").audio.volume, 3);
+		Assert.Equal(0.5f, AudioListener.volume, 3);
 		Assert.True(GameObject.Find("MainMenu").audio.isPlaying);
 		Assert.False(PlayerPrefs.HasKey("music_volume"));
 		Play("click 160 450", "wait 0.1");
@@ -56,7 +57,9 @@ public class SettingsTests : GameTest
 		Play("key DownArrow", "key RightArrow", "key UpArrow", "key LeftArrow", "key Return", "wait 0.1");
 		Assert.Contains("Button \"触摸\" (button_selected) 0,75 160x50", GUI.screen);
 		Assert.False(Shows("Touch sensitivity"));
-		Play("key DownArrow", "key LeftArrow", "key Escape", "wait 0.1");
+		Play("key DownArrow", "key LeftArrow", "key DownArrow", "key LeftArrow");
+		Assert.Equal(0.7f * 0.9f, AudioListener.volume, 3);
+		Play("key Escape", "wait 0.1");
 		Assert.Equal(0, PlayerPrefs.GetInt("controlls_type"));
 		Assert.Equal(2.25f, PlayerPrefs.GetFloat("relative_sensitivity"));
 		Assert.Equal(0.9f, PlayerPrefs.GetFloat("music_volume"), 3);

@@ -129,7 +129,7 @@ namespace UnityEngine
 			return to * t + from * (1f - t);
 		}
 
-		public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
+		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
 		public static float PingPong(float t, float length) { return length - Math.Abs(Repeat(t, length * 2f) - length); }
 	}
 
