@@ -70,7 +70,7 @@ public class gui_main_menu : MonoBehaviour
     private float m_start_mouse_pos_y = -666F;
     public static int s_mission_passed_ix = -1;
     private bool m_moving;
-    private float m_blabla;
+    private float m_mission_list_pos_y;
     public virtual void  Awake()
     {
         s_initialized = true;
@@ -545,9 +545,9 @@ public class gui_main_menu : MonoBehaviour
         m_list_scroll_speed = 0;
         m_prev_shift_delta = 0;
         m_prev_time = UnityEngine.Time.realtimeSinceStartup;
-        // m_blabla is the vertical scroll offset of the mission list, in unscaled GUI units. Each
-        // mission takes s_mission_select_height, so mission 2 gives 350.
-        m_blabla = checked(s_mission_selected_ix * s_mission_select_height);
+        // m_mission_list_pos_y is the vertical scroll offset of the mission list, in unscaled GUI
+        // units. Each mission takes s_mission_select_height, so mission 2 gives 350.
+        m_mission_list_pos_y = checked(s_mission_selected_ix * s_mission_select_height);
         return;
     }
     public virtual void  UpdateMissionSelect2()
@@ -619,24 +619,24 @@ public class gui_main_menu : MonoBehaviour
         return;
     }
     /// <summary>
-    /// This eases m_blabla toward the target row over 0.5 s. The SmoothStep parameter goes from 1
-    /// down to 0, so it begins at the start position and ends at the target. At the end the exact
-    /// value is set and the drag origin is reset, so the drag that triggered the move does not fire
-    /// again at once.
+    /// This eases m_mission_list_pos_y toward the target row over 0.5 s. The SmoothStep parameter
+    /// goes from 1 down to 0, so it begins at the start position and ends at the target. At the
+    /// end the exact value is set and the drag origin is reset, so the drag that triggered the
+    /// move does not fire again at once.
     /// </summary>
     public virtual IEnumerator  AlignSelectedMission(int _new_mission_ix)
     {
         m_moving = true;
-        float start_local_pos_x = m_blabla;
+        float start_list_pos_y = m_mission_list_pos_y;
         float move_timer = 0.5F;
         float inv_timer = 1F / move_timer;
         while (move_timer > 0)
         {
-            m_blabla = global::UnityEngine.Mathf.SmoothStep((float)checked(_new_mission_ix * s_mission_select_height), start_local_pos_x, inv_timer * move_timer);
+            m_mission_list_pos_y = global::UnityEngine.Mathf.SmoothStep((float)checked(_new_mission_ix * s_mission_select_height), start_list_pos_y, inv_timer * move_timer);
             move_timer -= UnityEngine.Time.deltaTime;
             yield return null;
         }
-        m_blabla = checked(_new_mission_ix * s_mission_select_height);
+        m_mission_list_pos_y = checked(_new_mission_ix * s_mission_select_height);
         m_start_mouse_pos_y = UnityEngine.Input.mousePosition.y;
         m_moving = false;
     }
@@ -721,7 +721,7 @@ public class gui_main_menu : MonoBehaviour
     }
     public virtual void  GUIMissionSelect2()
     {
-        UnityEngine.Color m_col = UnityEngine.GUI.color;
+        UnityEngine.Color prev_color = UnityEngine.GUI.color;
         if (!m_moving)
         {
             if (m_gui_keys_main.GetKeyDown(KeyCode.DownArrow))
@@ -741,7 +741,7 @@ public class gui_main_menu : MonoBehaviour
         MissionData mission_data = null;
         // The animated offset is scaled through GuiRect so it matches the scaled scroll view
         // coordinates.
-        float list_scroll_pos_y = PlatformUtils.GuiRect((float)0, (float)0, (float)0, (float)this.m_blabla).height;
+        float list_scroll_pos_y = PlatformUtils.GuiRect((float)0, (float)0, (float)0, (float)this.m_mission_list_pos_y).height;
         // The content height covers only unlocked missions plus 80 units of padding.
         UnityEngine.GUI.BeginScrollView(PlatformUtils.GuiRect((float)0, (float)165, (float)325, (float)260), new UnityEngine.Vector2((float)0, list_scroll_pos_y), PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)checked((s_mission_unlocked_ix + 1) * s_mission_select_height + 80)));
         // Only the selected mission and up to two on each side are drawn, clamped to the unlocked
@@ -749,10 +749,10 @@ public class gui_main_menu : MonoBehaviour
         int first = global::UnityEngine.Mathf.Clamp(checked(s_mission_selected_ix - 2), 0, s_mission_unlocked_ix);
         int last = global::UnityEngine.Mathf.Clamp(checked(s_mission_selected_ix + 2), 0, s_mission_unlocked_ix);
         UnityEngine.Color contentColor = UnityEngine.GUI.contentColor;
-        int y_pos = 12;
+        int row_height = 12;
         UnityEngine.GUIStyle name_style = new UnityEngine.GUIStyle("box_2");
         int i;
-        int j;
+        int row_y;
         float col_k;
         UnityEngine.Vector2 offset;
         if (globals.s_chinese_version && PlatformUtils.IsLandscape())
@@ -778,49 +778,49 @@ public class gui_main_menu : MonoBehaviour
                 bool mission_locked = globals.s_game_mode == 1 && i > s_mission_passed_ix;
                 if (!(mission_locked) && !(globals.s_chinese_version))
                 {
-                    globals.ShadowTextSmall2(PlatformUtils.GuiRect((float)checked(10 + y_pos + 5), (float)checked(i * s_mission_select_height + 44), (float)checked(320 - y_pos - 5), (float)y_pos), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Score: ", mission_data.score[globals.s_game_mode].ToString()), "       Kill Percentage: "), mission_data.kill_percentage[globals.s_game_mode].ToString()), "%"), new Color(2F, 2F, 2F, 2F) * col_k);
+                    globals.ShadowTextSmall2(PlatformUtils.GuiRect((float)checked(10 + row_height + 5), (float)checked(i * s_mission_select_height + 44), (float)checked(320 - row_height - 5), (float)row_height), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Score: ", mission_data.score[globals.s_game_mode].ToString()), "       Kill Percentage: "), mission_data.kill_percentage[globals.s_game_mode].ToString()), "%"), new Color(2F, 2F, 2F, 2F) * col_k);
                 }
                 if (globals.s_use_achievements)
                 {
                     if (!(mission_locked))
                     {
                         AchievementMy ach = null;
-                        int ya = 1;
+                        int row_ix = 1;
                         for (int k = 0; k < Extensions.get_length(((System.Array)(Achievements.s_achievements))); k = checked(k + 1))
                         {
                             ach = Achievements.s_achievements[k];
                             // Achievements are listed one row each, below the stats line, for this
-                            // mission and the current mode; ya counts the rows.
+                            // mission and the current mode; row_ix counts the rows.
                             if (ach.mission_ix == i && ach.game_mode == ((eGameMode)(globals.s_game_mode)))
                             {
-                                j = checked(i * s_mission_select_height + 44 + ya * y_pos);
+                                row_y = checked(i * s_mission_select_height + 44 + row_ix * row_height);
                                 if (ach.done)
                                 {
                                     UnityEngine.GUI.color = new Color(0F, 0F, 0F, 1F) * col_k;
-                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)8, (float)(j - 2), (float)(y_pos + 4), (float)(y_pos + 4))), star_texture);
+                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)8, (float)(row_y - 2), (float)(row_height + 4), (float)(row_height + 4))), star_texture);
                                     UnityEngine.GUI.color = new Color(1F, 1F, 1F, 1F) * col_k;
-                                    UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)10, (float)j, (float)y_pos, (float)y_pos), star_texture);
-                                    globals.ShadowTextSmall2(PlatformUtils.GuiRect((float)checked(10 + y_pos + 5), (float)j, (float)checked(320 - y_pos - 5), (float)y_pos), ach.text_1, new Color(1.5F, 0.9F, 0F, 2F) * col_k);
+                                    UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)10, (float)row_y, (float)row_height, (float)row_height), star_texture);
+                                    globals.ShadowTextSmall2(PlatformUtils.GuiRect((float)checked(10 + row_height + 5), (float)row_y, (float)checked(320 - row_height - 5), (float)row_height), ach.text_1, new Color(1.5F, 0.9F, 0F, 2F) * col_k);
                                 }
                                 else
                                 {
                                     UnityEngine.GUI.color = new Color(0.3F, 0.3F, 0.3F, 0.75F) * col_k;
-                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)8, (float)(j - 2), (float)(y_pos + 4), (float)(y_pos + 4))), star_texture);
+                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)8, (float)(row_y - 2), (float)(row_height + 4), (float)(row_height + 4))), star_texture);
                                     UnityEngine.GUI.color = new Color(col_k, col_k, col_k, 1F);
-                                    globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect((float)(10 + y_pos + 5), (float)j, (float)(320 - y_pos - 5), (float)y_pos)), ach.text_1, new Color(2F, 2F, 2F, 2F) * col_k);
+                                    globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect((float)(10 + row_height + 5), (float)row_y, (float)(320 - row_height - 5), (float)row_height)), ach.text_1, new Color(2F, 2F, 2F, 2F) * col_k);
                                 }
-                                ya = checked(ya + 1);
+                                row_ix = checked(row_ix + 1);
                             }
                         }
                     }
                     else
                     {
-                        j = checked(i * s_mission_select_height + 44 + 1 * y_pos);
-                        globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect((float)checked(10 + y_pos + 5), (float)j, (float)checked(320 - y_pos - 5), (float)y_pos)), "Complete mission in Arcade mode to unlock", new Color(2F, 2F, 2F, 2F) * col_k);
+                        row_y = checked(i * s_mission_select_height + 44 + 1 * row_height);
+                        globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect((float)checked(10 + row_height + 5), (float)row_y, (float)checked(320 - row_height - 5), (float)row_height)), "Complete mission in Arcade mode to unlock", new Color(2F, 2F, 2F, 2F) * col_k);
                         UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRectNS((float)96, (float)checked(i * s_mission_select_height + 40 + 8), (float)128, (float)128), achievement_locked_icon);
                     }
                 }
-                UnityEngine.GUI.color = m_col;
+                UnityEngine.GUI.color = prev_color;
             }
         }
         UnityEngine.GUI.EndScrollView();

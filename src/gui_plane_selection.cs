@@ -62,12 +62,12 @@ public class gui_plane_selection : MonoBehaviour {
 		m_moving = true;
 		m_wait_mouse_up = true;
 
-		float m_start_local_pos_x = planes_root_trans.localPosition.x;
+		float start_local_pos_x = planes_root_trans.localPosition.x;
 		var move_timer = 0.5f;
 		while( move_timer > 0 ) {
 			// Over 0.5 s, t = 2 * move_timer falls from 1 to 0, easing x from its start to -16 per
 			// index (index 2 lands at -32).
-			planes_root_trans.localPosition = new Vector3( Mathf.SmoothStep( 0 - m_plane_ix * 16, m_start_local_pos_x, 2 * move_timer ),
+			planes_root_trans.localPosition = new Vector3( Mathf.SmoothStep( 0 - m_plane_ix * 16, start_local_pos_x, 2 * move_timer ),
 				planes_root_trans.localPosition.y, planes_root_trans.localPosition.z ); 				
 			move_timer -= Time.deltaTime;
 			yield return null;

@@ -195,7 +195,7 @@ public class gui_settings : MonoBehaviour
 	{
 		// Snapshot of the visibility before this frame's input. Prefs are written and textures
 		// rebuilt only when the value actually changes.
-		bool show_bomb_btn_changed = s_bomb_btn_visible;
+		bool prev_bomb_btn_visible = s_bomb_btn_visible;
 		if(!globals.s_chinese_version)
 		{
 			GUI.Box(PlatformUtils.GuiRect(4, 76, 312, 58), "", new GUIStyle("box_2_empty"));
@@ -235,11 +235,11 @@ public class gui_settings : MonoBehaviour
 		
 		if(prev_buttons_layout != s_buttons_layout)
 			PlayerPrefs.SetInt("buttons_layout", s_buttons_layout);
-		if(s_bomb_btn_visible != show_bomb_btn_changed)
+		if(s_bomb_btn_visible != prev_bomb_btn_visible)
 			PlayerPrefs.SetInt("bomb_btn_visible", !s_bomb_btn_visible ? 0 : 1);
 		// Special weapon textures are rebuilt only while in game and only when the layout or the
 		// bomb visibility changed.
-		if(in_game && (prev_buttons_layout != s_buttons_layout || s_bomb_btn_visible != show_bomb_btn_changed))
+		if(in_game && (prev_buttons_layout != s_buttons_layout || s_bomb_btn_visible != prev_bomb_btn_visible))
 		    player_controller.s_instance.RecalcAllSpecialWeaponTextures((eButtonLayout)s_buttons_layout);
 	}
 	public virtual void  GUIPlayerSettings ()

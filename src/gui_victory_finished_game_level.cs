@@ -66,17 +66,17 @@ public class gui_victory_finished_game_level : MonoBehaviour
 		}
 		
 		GameObject music = GameObject.Find("Music");
-		AudioSource mr = (!music) ? (null) : (music.audio);
+		AudioSource music_source = (!music) ? (null) : (music.audio);
 		
-		if ((bool)mr)
+		if ((bool)music_source)
 		{
-			mr.ignoreListenerVolume = true;
+			music_source.ignoreListenerVolume = true;
 			// Scales rather than replaces the current volume by the saved music setting.
-			mr.volume = mr.volume * music_volume;
+			music_source.volume = music_source.volume * music_volume;
 			// Equal large min and max distances keep the music from fading with the listener's
 			// position.
-			mr.minDistance = 20000;
-			mr.maxDistance = 20000;
+			music_source.minDistance = 20000;
+			music_source.maxDistance = 20000;
 		}
 		
 		// A single texture needs no cycling, so m_prev_texture_ix stays -1 and no fade is drawn.

@@ -45,14 +45,14 @@ public class gui_victory_level : MonoBehaviour
 		}
 		
 		GameObject music = GameObject.Find("Music");
-		AudioSource mr = (!music) ? (null) : (music.audio);
+		AudioSource music_source = (!music) ? (null) : (music.audio);
 		
-		if ((bool)mr)
+		if ((bool)music_source)
 		{
-			mr.ignoreListenerVolume = true;
-			mr.volume = music_volume;
-			mr.minDistance = 20000;
-			mr.maxDistance = 20000;
+			music_source.ignoreListenerVolume = true;
+			music_source.volume = music_volume;
+			music_source.minDistance = 20000;
+			music_source.maxDistance = 20000;
 		}
 		
 		// Unknown type names fall back to the default enemy icon set.
@@ -146,7 +146,7 @@ public class gui_victory_level : MonoBehaviour
 			globals.ShadowTextSmall(PlatformUtils.GuiRect((float)120, (float)70, (float)100, (float)30), player_controller.s_player_score.ToString(), new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT, false);
 			globals.ShadowTextSmall(PlatformUtils.GuiRect((float)120, (float)90, (float)100, (float)30), player_controller.s_player_coins.ToString(), new Color((float)1.2, 1, (float)0, 1), eTextAlign.TA_RIGHT, false);
 			
-			int a = 0;
+			int t_killed = 0;
 			int t_spawned = 0;
 
 			if (globals.s_stats_killed != null)
@@ -162,7 +162,7 @@ public class gui_victory_level : MonoBehaviour
 					if ((globals.s_stats_spawned[n] > 0) && (n != 0) && (bool)m_enemy_textures[n])
 					{
 						t_spawned = checked(t_spawned + globals.s_stats_spawned[n]);
-						a = checked(a + globals.s_stats_killed[n]);
+						t_killed = checked(t_killed + globals.s_stats_killed[n]);
 						int perc = checked(globals.s_stats_killed[n] * 100) / globals.s_stats_spawned[n];
 
 						// Lays icons out four per row, 77 apart horizontally and 90 vertically,
@@ -178,16 +178,16 @@ public class gui_victory_level : MonoBehaviour
 			{
 				// The overall percentage covers only the drawn types, e.g. 6 killed of 8 spawned
 				// gives 75.
-				int p = checked(a * 100) / t_spawned;
+				int t_perc = checked(t_killed * 100) / t_spawned;
 				
 				if (globals.s_chinese_version)
 				{
 					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)100, (float)120, (float)90, (float)30), "Kill Percentage:", new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT);
-					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)190, (float)120, (float)100, (float)30), p.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_LEFT, false);
+					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)190, (float)120, (float)100, (float)30), t_perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_LEFT, false);
 				}
 				else
 				{
-					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)0, (float)120, (float)320, (float)20), "Kill Percentage:   " + p.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_CENTER);
+					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)0, (float)120, (float)320, (float)20), "Kill Percentage:   " + t_perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_CENTER);
 				}
 			}
 			
