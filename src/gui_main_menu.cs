@@ -775,7 +775,7 @@ public class gui_main_menu : MonoBehaviour
                 UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)4, (float)checked(i * s_mission_select_height + 40), (float)312, (float)145), "", new UnityEngine.GUIStyle("box_2_empty"));
                 // In game mode 1 a mission is locked beyond the last passed index. Its stats are
                 // hidden and a hint is shown instead of achievements.
-                bool mission_locked = globals.s_game_mode == 1 && i > s_mission_passed_ix;
+                bool mission_locked = globals.s_game_mode == (int)eGameMode.GM_SURVIVAL && i > s_mission_passed_ix;
                 if (!(mission_locked) && !(globals.s_chinese_version))
                 {
                     globals.ShadowTextSmall2(PlatformUtils.GuiRect((float)checked(10 + row_height + 5), (float)checked(i * s_mission_select_height + 44), (float)checked(320 - row_height - 5), (float)row_height), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Score: ", mission_data.score[globals.s_game_mode].ToString()), "       Kill Percentage: "), mission_data.kill_percentage[globals.s_game_mode].ToString()), "%"), new Color(2F, 2F, 2F, 2F) * col_k);
@@ -883,7 +883,7 @@ public class gui_main_menu : MonoBehaviour
         UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)430, (float)320, (float)50), "", new UnityEngine.GUIStyle("box_2"));
         // Start is disabled for a mode 1 mission beyond the last passed one, the same rule used
         // for hiding stats.
-        bool start_locked = globals.s_game_mode == 1 && s_mission_selected_ix > s_mission_passed_ix;
+        bool start_locked = globals.s_game_mode == (int)eGameMode.GM_SURVIVAL && s_mission_selected_ix > s_mission_passed_ix;
         UnityEngine.GUI.enabled = !(start_locked);
         if (m_gui_keys_main.ButtonAccept(PlatformUtils.GuiRect((float)170, (float)430, (float)140, (float)50), "Start"))
         {

@@ -96,12 +96,12 @@ public class gui_victory_level : MonoBehaviour
 			
 			if (Boo.Lang.Runtime.RuntimeServices.op_Equality(globals.s_stats_killed, null))
 			{
-				globals.s_stats_killed = new int[29];
-				globals.s_stats_spawned = new int[29];
-				globals.s_stats_overall_killed = new int[29];
+				globals.s_stats_killed = new int[globals.c_stats_enemy_types];
+				globals.s_stats_spawned = new int[globals.c_stats_enemy_types];
+				globals.s_stats_overall_killed = new int[globals.c_stats_enemy_types];
 			}
 
-			for (int n = 0; n < 29; n = checked(n + 1))
+			for (int n = 0; n < globals.c_stats_enemy_types; n = checked(n + 1))
 			{
 				if (n != 0)
 				{
