@@ -132,9 +132,9 @@ public class gui_settings : MonoBehaviour
 		{
 			// Captures the scene's music volume before any scaling. The slider then acts as a
 			// multiplier of it: original 0.8 with slider 0.5 gives 0.4.
-			m_original_music_volume = (m_music as AudioSource).volume;
+			m_original_music_volume = m_music.volume;
 
-			(m_music as AudioSource).ignoreListenerVolume = true;
+			m_music.ignoreListenerVolume = true;
 			SetMusicVolume(m_music_volume);
 		}
 		// The ratio must be set before ApplySoundVolume runs below, or the listener volume uses
@@ -437,7 +437,7 @@ public class gui_settings : MonoBehaviour
 		}
 		m_music_volume = GUI.HorizontalSlider(PlatformUtils.GuiRectNS(0 + 160, 320, 160, 40), m_music_volume, 0, 1);
 		// The music source is updated only when the value changed and a source exists.
-		if(m_music_volume != volume && (bool)m_music)
+		if(m_music_volume != volume && m_music)
 			SetMusicVolume(m_music_volume);
 		
 		globals.ShadowTextSmall(PlatformUtils.GuiRect(0 + 20, 361, 140, 50), "Effects volume",
@@ -609,7 +609,7 @@ public class gui_settings : MonoBehaviour
 				GUI.color = xperia_prev_color;
 			}
 		}
-		if(m_music_volume != volume && (bool)m_music)
+		if(m_music_volume != volume && m_music)
 		{
 			SetMusicVolume(m_music_volume);
 			// Any change to music, by key or touch, moves focus to the music row.
@@ -664,7 +664,7 @@ public class gui_settings : MonoBehaviour
 	public static AudioSource GetMusic() // AudioSource
 	{
 		// Returns null when no instance has woken yet, unlike GetMusicVolume below.
-		return s_instance ? (s_instance.m_music as AudioSource) : null;
+		return s_instance ? s_instance.m_music : null;
 	}
 	
 	public static float GetMusicVolume()
@@ -681,11 +681,11 @@ public class gui_settings : MonoBehaviour
 	
 	public virtual void SetMusicVolume(float _volume)
 	{
-		if((bool)m_music)
+		if(m_music)
 		{
-			(m_music as AudioSource).volume = _volume * m_original_music_volume;
-			(m_music as AudioSource).minDistance = 20000;
-			(m_music as AudioSource).maxDistance = 20000;
+			m_music.volume = _volume * m_original_music_volume;
+			m_music.minDistance = 20000;
+			m_music.maxDistance = 20000;
 		}
 	}
 	
@@ -709,7 +709,7 @@ public class gui_settings : MonoBehaviour
 			// Step 1: put any Chinese fonts back to the base fonts so the size pass below can
 			// match them. This runs only when all four Chinese fonts are assigned. Styles whose
 			// name contains "666" are skipped here and in step 3.
-			if((bool)font_480_normal_chinese && (bool)font_normal_chinese && (bool)font_480_small_chinese && (bool)font_small_chinese)
+			if(font_480_normal_chinese && font_normal_chinese && font_480_small_chinese && font_small_chinese)
 			{
 				for(int k = 0; k < _skin.customStyles.Length; ++k)
 				{
@@ -761,7 +761,7 @@ public class gui_settings : MonoBehaviour
 			}
 			// Step 3: for the Chinese build, switch back to the Chinese fonts. Both normal sizes
 			// map to font_normal_chinese, while the small fonts keep their size.
-			if(globals.s_chinese_version && (bool)font_480_normal_chinese && (bool)font_normal_chinese && (bool)font_480_small_chinese && (bool)font_small_chinese)
+			if(globals.s_chinese_version && font_480_normal_chinese && font_normal_chinese && font_480_small_chinese && font_small_chinese)
 			{
 				for(int k = 0; k < _skin.customStyles.Length; ++k)
 				{

@@ -33,7 +33,7 @@ public class gui_splash_screen : MonoBehaviour
 	{
 		// The stored confirmation and the language check are read only when a disclaimer texture
 		// exists.
-		if ((bool)diclaimer_en)
+		if (diclaimer_en)
 		{
 			m_disclaimer_confirmed = (PlayerPrefs.GetInt("disclaimer_confirmo", 0) == 0) ? false : true;
 			m_chinese_version = (Application.systemLanguage != SystemLanguage.Chinese) ? false : true;
@@ -70,13 +70,13 @@ public class gui_splash_screen : MonoBehaviour
 	{
 		GUI.skin = mySkin;
 		// Draws a dummy label at the screen centre before anything else.
-		GUI.Label(PlatformUtils.GuiRect((float)160, (float)240, (float)20, (float)20), ".");
+		GUI.Label(PlatformUtils.GuiRect(160, 240, 20, 20), ".");
 		
 		if (!m_disclaimer_confirmed)
 		{
 			GUI.DrawTexture(PlatformUtils.GuiRectFull(), (!m_chinese_version) ? diclaimer_en : diclaimer_cn, ScaleMode.StretchToFill, false);
 			
-			if (GUI.Button(PlatformUtils.GuiRectFull((float)10, (float)440, (float)140, (float)40), string.Empty, new GUIStyle("button_hidden_icon")))
+			if (GUI.Button(PlatformUtils.GuiRectFull(10, 440, 140, 40), string.Empty, new GUIStyle("button_hidden_icon")))
 			{
 				// Persists acceptance so the disclaimer is not shown on later launches.
 				PlayerPrefs.SetInt("disclaimer_confirmo", 1);
@@ -85,7 +85,7 @@ public class gui_splash_screen : MonoBehaviour
 			}
 			
 			// Declining, or pressing Escape or Back, ends the process outright.
-			if (GUI.Button(PlatformUtils.GuiRectFull((float)170, (float)440, (float)140, (float)40), string.Empty, new GUIStyle("button_hidden_icon")) || Input.GetKeyDown(KeyCode.Escape))
+			if (GUI.Button(PlatformUtils.GuiRectFull(170, 440, 140, 40), string.Empty, new GUIStyle("button_hidden_icon")) || Input.GetKeyDown(KeyCode.Escape))
 			{
 				Process.GetCurrentProcess().Kill();
 			}
@@ -96,11 +96,11 @@ public class gui_splash_screen : MonoBehaviour
 			{
 				// In landscape the 512-wide image is shifted 96 left, so (512-320)/2 is centred on
 				// the 320-wide virtual screen.
-				GUI.DrawTexture(PlatformUtils.GuiRect((float)(-96), (float)0, (float)512, (float)480), splash_textures[m_texture_ix].splash_texture, ScaleMode.ScaleToFit, false);
+				GUI.DrawTexture(PlatformUtils.GuiRect(-96, 0, 512, 480), splash_textures[m_texture_ix].splash_texture, ScaleMode.ScaleToFit, false);
 			}
 			else
 			{
-				GUI.DrawTexture(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)480), splash_textures[m_texture_ix].splash_texture, ScaleMode.ScaleToFit, false);
+				GUI.DrawTexture(PlatformUtils.GuiRect(0, 0, 320, 480), splash_textures[m_texture_ix].splash_texture, ScaleMode.ScaleToFit, false);
 			}
 		}
 	}

@@ -56,7 +56,7 @@ public class gui_victory_finished_game_level : MonoBehaviour
 			{
 				Texture tex = GUIMy.LoadGUITexture(screen_textures[n].name);
 				
-				if ((bool)tex)
+				if (tex)
 				{
 					screen_textures[n] = tex;
 				}
@@ -68,7 +68,7 @@ public class gui_victory_finished_game_level : MonoBehaviour
 		GameObject music = GameObject.Find("Music");
 		AudioSource music_source = (!music) ? (null) : (music.audio);
 		
-		if ((bool)music_source)
+		if (music_source)
 		{
 			music_source.ignoreListenerVolume = true;
 			// Scales rather than replaces the current volume by the saved music setting.
@@ -119,7 +119,7 @@ public class gui_victory_finished_game_level : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = mySkin;
-		GUI.Label(PlatformUtils.GuiRect((float)160, (float)240, (float)20, (float)20), ".");
+		GUI.Label(PlatformUtils.GuiRect(160, 240, 20, 20), ".");
 
 		// The old image fades out with alpha m_fade_in while the new one is drawn with 1 -
 		// m_fade_in, so the two always sum to 1.
@@ -157,26 +157,26 @@ public class gui_victory_finished_game_level : MonoBehaviour
 			{
 				if (PlatformUtils.IsAndroid())
 				{
-					if (GUI.Button(PlatformUtils.GuiRect((float)0, (float)360, (float)320, (float)40), "Buy Full (Part 1 + Part 2)", new GUIStyle("button_small")))
+					if (GUI.Button(PlatformUtils.GuiRect(0, 360, 320, 40), "Buy Full (Part 1 + Part 2)", new GUIStyle("button_small")))
 					{
 						Application.OpenURL("market://details?id=com.TalroRen.AirAttackHD");
 					}
-					else if (GUI.Button(PlatformUtils.GuiRect((float)0, (float)400, (float)320, (float)40), "Buy Part 2 (Samsung users)", new GUIStyle("button_small")))
+					else if (GUI.Button(PlatformUtils.GuiRect(0, 400, 320, 40), "Buy Part 2 (Samsung users)", new GUIStyle("button_small")))
 					{
 						Application.OpenURL("market://details?id=com.TalroRen.AirAttackHDPart2");
 					}
-					else if (m_gui_my.ButtonCancel(PlatformUtils.GuiRect((float)0, (float)440, (float)320, (float)40), "Back", "button_small"))
+					else if (m_gui_my.ButtonCancel(PlatformUtils.GuiRect(0, 440, 320, 40), "Back", "button_small"))
 					{
 						m_load_main_menu = true;
 					}
 				}
 				else
 				{
-					if (GUI.Button(PlatformUtils.GuiRect((float)165, (float)420, (float)150, (float)62), "Get\nFull Version", new GUIStyle("button_small")))
+					if (GUI.Button(PlatformUtils.GuiRect(165, 420, 150, 62), "Get\nFull Version", new GUIStyle("button_small")))
 					{
 						Application.OpenURL("http://www.talroren.com/airattacklite.html");
 					}
-					else if (GUI.Button(PlatformUtils.GuiRect((float)5, (float)420, (float)150, (float)62), "Back", new GUIStyle("button_small")))
+					else if (GUI.Button(PlatformUtils.GuiRect(5, 420, 150, 62), "Back", new GUIStyle("button_small")))
 					{
 						m_load_main_menu = true;
 					}
@@ -186,26 +186,26 @@ public class gui_victory_finished_game_level : MonoBehaviour
 			{
 				if (PlatformUtils.IsAndroid())
 				{
-					if (GUI.Button(PlatformUtils.GuiRect((float)0, (float)360, (float)320, (float)40), "Buy Full (Part 1 + Part 2)", new GUIStyle("button_small")))
+					if (GUI.Button(PlatformUtils.GuiRect(0, 360, 320, 40), "Buy Full (Part 1 + Part 2)", new GUIStyle("button_small")))
 					{
 						Application.OpenURL("market://details?id=com.TalroRen.AirAttackHD");
 					}
-					else if (GUI.Button(PlatformUtils.GuiRect((float)0, (float)400, (float)320, (float)40), "Buy Part 2 (Samsung users)", new GUIStyle("button_small")))
+					else if (GUI.Button(PlatformUtils.GuiRect(0, 400, 320, 40), "Buy Part 2 (Samsung users)", new GUIStyle("button_small")))
 					{
 						Application.OpenURL("market://details?id=com.TalroRen.AirAttackHDPart2");
 					}
-					else if (GUI.Button(PlatformUtils.GuiRect((float)0, (float)440, (float)320, (float)40), "Continue on higher difficulty", new GUIStyle("button_small")))
+					else if (GUI.Button(PlatformUtils.GuiRect(0, 440, 320, 40), "Continue on higher difficulty", new GUIStyle("button_small")))
 					{
 						m_load_next_level = true;
 					}
 				}
 				else
 				{
-					if (GUI.Button(PlatformUtils.GuiRect((float)165, (float)406, (float)150, (float)81), "Get\nFull Version", new GUIStyle("button_small")))
+					if (GUI.Button(PlatformUtils.GuiRect(165, 406, 150, 81), "Get\nFull Version", new GUIStyle("button_small")))
 					{
 						Application.OpenURL("http://www.talroren.com/airattacklite.html");
 					}
-					else if (GUI.Button(PlatformUtils.GuiRect((float)5, (float)406, (float)150, (float)81), "Continue\non higher\ndifficulty", new GUIStyle("button_small")))
+					else if (GUI.Button(PlatformUtils.GuiRect(5, 406, 150, 81), "Continue\non higher\ndifficulty", new GUIStyle("button_small")))
 					{
 						m_load_next_level = true;
 					}
@@ -219,24 +219,24 @@ public class gui_victory_finished_game_level : MonoBehaviour
 			
 			if (globals.s_chinese_version)
 			{
-				if (m_gui_my.Button(PlatformUtils.GuiRect((float)30, (float)385, (float)260, (float)50), "Continue on higher difficulty", "button_small"))
+				if (m_gui_my.Button(PlatformUtils.GuiRect(30, 385, 260, 50), "Continue on higher difficulty", "button_small"))
 				{
 					m_load_next_level = true;
 				}
 				
-				if (m_gui_my.Button(PlatformUtils.GuiRect((float)30, (float)430, (float)260, (float)50), "Return to Main Menu", "button_small"))
+				if (m_gui_my.Button(PlatformUtils.GuiRect(30, 430, 260, 50), "Return to Main Menu", "button_small"))
 				{
 					m_load_main_menu = true;
 				}
 			}
 			else
 			{
-				if (m_gui_my.Button(PlatformUtils.GuiRect((float)5, (float)406, (float)150, (float)81), "Continue\non higher\ndifficulty", "button_small"))
+				if (m_gui_my.Button(PlatformUtils.GuiRect(5, 406, 150, 81), "Continue\non higher\ndifficulty", "button_small"))
 				{
 					m_load_next_level = true;
 				}
 				
-				if (m_gui_my.Button(PlatformUtils.GuiRect((float)165, (float)406, (float)150, (float)81), "Return to\nMain Menu", "button_small"))
+				if (m_gui_my.Button(PlatformUtils.GuiRect(165, 406, 150, 81), "Return to\nMain Menu", "button_small"))
 				{
 					m_load_main_menu = true;
 				}

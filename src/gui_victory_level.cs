@@ -47,7 +47,7 @@ public class gui_victory_level : MonoBehaviour
 		GameObject music = GameObject.Find("Music");
 		AudioSource music_source = (!music) ? (null) : (music.audio);
 		
-		if ((bool)music_source)
+		if (music_source)
 		{
 			music_source.ignoreListenerVolume = true;
 			music_source.volume = music_volume;
@@ -77,7 +77,7 @@ public class gui_victory_level : MonoBehaviour
 		{
 			Texture tex = GUIMy.LoadGUITexture(gui_victory_texture.name);
 			
-			if ((bool)tex)
+			if (tex)
 			{
 				gui_victory_texture = tex;
 			}
@@ -124,27 +124,27 @@ public class gui_victory_level : MonoBehaviour
 		}
 		else
 		{
-			GUI.Label(PlatformUtils.GuiRect((float)160, (float)240, (float)20, (float)20), ".");
-			if ((bool)gui_victory_texture)
+			GUI.Label(PlatformUtils.GuiRect(160, 240, 20, 20), ".");
+			if (gui_victory_texture)
 			{
 				GUI.DrawTexture(PlatformUtils.GuiRectFull(), gui_victory_texture, ScaleMode.StretchToFill, false);
 			}
 			
-			globals.ShadowText(PlatformUtils.GuiRect((float)0, (float)30, (float)320, (float)40), "Mission Completed", new Color(2, 2, 2, 1));
-			globals.ShadowTextSmall(PlatformUtils.GuiRect((float)70, (float)70, (float)80, (float)30), "Score:", new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT);
+			globals.ShadowText(PlatformUtils.GuiRect(0, 30, 320, 40), "Mission Completed", new Color(2, 2, 2, 1));
+			globals.ShadowTextSmall(PlatformUtils.GuiRect(70, 70, 80, 30), "Score:", new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT);
 			
 			if (globals.s_chinese_version)
 			{
 				// Chinese landscape widens the label slightly to 67.
-				globals.ShadowTextSmall(PlatformUtils.GuiRect((float)70, (float)90, (!PlatformUtils.IsLandscape()) ? (float)65 : (float)67, (float)30), "$ :", new Color((float)1.2, 1, (float)0, 1), eTextAlign.TA_RIGHT, false);
+				globals.ShadowTextSmall(PlatformUtils.GuiRect(70, 90, (!PlatformUtils.IsLandscape()) ? 65 : 67, 30), "$ :", new Color(1.2f, 1, 0, 1), eTextAlign.TA_RIGHT, false);
 			}
 			else
 			{
-				globals.ShadowTextSmall(PlatformUtils.GuiRect((float)70, (float)90, (float)65, (float)30), "$:", new Color((float)1.2, 1, (float)0, 1), eTextAlign.TA_RIGHT, false);
+				globals.ShadowTextSmall(PlatformUtils.GuiRect(70, 90, 65, 30), "$:", new Color(1.2f, 1, 0, 1), eTextAlign.TA_RIGHT, false);
 			}
 			
-			globals.ShadowTextSmall(PlatformUtils.GuiRect((float)120, (float)70, (float)100, (float)30), player_controller.s_player_score.ToString(), new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT, false);
-			globals.ShadowTextSmall(PlatformUtils.GuiRect((float)120, (float)90, (float)100, (float)30), player_controller.s_player_coins.ToString(), new Color((float)1.2, 1, (float)0, 1), eTextAlign.TA_RIGHT, false);
+			globals.ShadowTextSmall(PlatformUtils.GuiRect(120, 70, 100, 30), player_controller.s_player_score.ToString(), new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT, false);
+			globals.ShadowTextSmall(PlatformUtils.GuiRect(120, 90, 100, 30), player_controller.s_player_coins.ToString(), new Color(1.2f, 1, 0, 1), eTextAlign.TA_RIGHT, false);
 			
 			int t_killed = 0;
 			int t_spawned = 0;
@@ -159,7 +159,7 @@ public class gui_victory_level : MonoBehaviour
 				{
 					// Index 0 is skipped, as are types never spawned, so the percentage never
 					// divides by zero.
-					if ((globals.s_stats_spawned[n] > 0) && (n != 0) && (bool)m_enemy_textures[n])
+					if ((globals.s_stats_spawned[n] > 0) && (n != 0) && m_enemy_textures[n])
 					{
 						t_spawned = checked(t_spawned + globals.s_stats_spawned[n]);
 						t_killed = checked(t_killed + globals.s_stats_killed[n]);
@@ -167,8 +167,8 @@ public class gui_victory_level : MonoBehaviour
 
 						// Lays icons out four per row, 77 apart horizontally and 90 vertically,
 						// starting at (17,160).
-						GUI.DrawTexture(PlatformUtils.GuiRect((float)(n_drawn % 4) * 77 + 17, (float)(n_drawn / 4) * 90 + 160, (float)50, (float)50), m_enemy_textures[n], ScaleMode.ScaleToFit);
-						globals.ShadowTextSmall(PlatformUtils.GuiRect((float)(n_drawn % 4) * 77 + 10, (float)(n_drawn / 4) * 90 + 210, (float)64, (float)20), perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_CENTER, false);
+						GUI.DrawTexture(PlatformUtils.GuiRect(n_drawn % 4 * 77 + 17, n_drawn / 4 * 90 + 160, 50, 50), m_enemy_textures[n], ScaleMode.ScaleToFit);
+						globals.ShadowTextSmall(PlatformUtils.GuiRect(n_drawn % 4 * 77 + 10, n_drawn / 4 * 90 + 210, 64, 20), perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_CENTER, false);
 						n_drawn = checked(n_drawn + 1);
 					}
 				}
@@ -182,12 +182,12 @@ public class gui_victory_level : MonoBehaviour
 				
 				if (globals.s_chinese_version)
 				{
-					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)100, (float)120, (float)90, (float)30), "Kill Percentage:", new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT);
-					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)190, (float)120, (float)100, (float)30), t_perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_LEFT, false);
+					globals.ShadowTextSmall(PlatformUtils.GuiRect(100, 120, 90, 30), "Kill Percentage:", new Color(2, 2, 2, 1), eTextAlign.TA_RIGHT);
+					globals.ShadowTextSmall(PlatformUtils.GuiRect(190, 120, 100, 30), t_perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_LEFT, false);
 				}
 				else
 				{
-					globals.ShadowTextSmall(PlatformUtils.GuiRect((float)0, (float)120, (float)320, (float)20), "Kill Percentage:   " + t_perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_CENTER);
+					globals.ShadowTextSmall(PlatformUtils.GuiRect(0, 120, 320, 20), "Kill Percentage:   " + t_perc.ToString() + " %", new Color(2, 2, 2, 1), eTextAlign.TA_CENTER);
 				}
 			}
 			
@@ -204,7 +204,7 @@ public class gui_victory_level : MonoBehaviour
 				Time.timeScale = 1;
 				globals.LoadCheckpointAndLevel();
 			}
-			else if (m_gui_my.ButtonAccept(PlatformUtils.GuiRect((float)40, (float)420, (float)240, (float)50), "Continue"))
+			else if (m_gui_my.ButtonAccept(PlatformUtils.GuiRect(40, 420, 240, 50), "Continue"))
 			{
 				AdsUtils.HideAds();
 				m_load_next_level = true;

@@ -26,7 +26,7 @@ public class mesh_waves : MonoBehaviour
 		for (int n = 0; n < 360; n = checked(n + 1))
 		{
 			// Table of whole-degree sines, so the lookup index must stay in 0..359.
-			sin_table[n] = Mathf.Sin(0.017453292f * (float)n);
+			sin_table[n] = Mathf.Sin(0.017453292f * n);
 		}
 	}
 
@@ -40,7 +40,7 @@ public class mesh_waves : MonoBehaviour
 		{
 			// Repeat keeps the phase within 0..2π, and a phase that rounds to 360 degrees wraps to
 			// index 0, so the index stays in 0..359. Each vertex is offset by 2 radians.
-			vertices[n].y = sin_table[checked((int)Mathf.Floor((float)57.29578 * Mathf.Repeat(waves_speedor * Time.time + (float)n * 2, 6.28318548f))) % 360] * waves_heightor;
+			vertices[n].y = sin_table[checked((int)Mathf.Floor(57.29578f * Mathf.Repeat(waves_speedor * Time.time + n * 2, 6.28318548f))) % 360] * waves_heightor;
 		}
 		
 		// Writes to the shared mesh, so every object using that mesh moves with it.

@@ -51,7 +51,7 @@ public class particle_damage : MonoBehaviour
 						hit = true;
 						player_controller.s_instance.OnDamage(damage);
 						
-						if ((bool)explosion_hit)
+						if (explosion_hit)
 						{
 							explosion_hit.OnExplosion(player_controller.s_player_pos);
 						}

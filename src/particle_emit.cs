@@ -53,7 +53,7 @@ public class particle_emit : MonoBehaviour
 	{
 		m_emitted = true;
 		
-		if ((bool)particle_camera)
+		if (particle_camera)
 		{
 			particle_camera.active = true;
 		}
@@ -66,7 +66,7 @@ public class particle_emit : MonoBehaviour
 		yield return new WaitForSeconds(2);
 		particle_emitter.gameObject.active = false;
 		
-		if ((bool)particle_camera)
+		if (particle_camera)
 		{
 			particle_camera.active = false;
 		}

@@ -21,7 +21,7 @@ public class particle_simulate : MonoBehaviour
 		m_emitter = GetComponent<ParticleEmitter>();
 		
 		// A value of zero or below runs no simulation steps.
-		if (simulation_time != 0 && (bool)m_emitter)
+		if (simulation_time != 0 && m_emitter)
 		{
 			for (int n = 0; n < simulation_time; n = checked(n + 1))
 			{
