@@ -75,10 +75,10 @@ public class gui_main_menu : MonoBehaviour
     {
         s_initialized = true;
         useGUILayout = false;
-        this.m_gui_keys_main = ((GUIMy)(((UnityEngine.Component)this).gameObject.AddComponent(typeof(GUIMy))));
+        this.m_gui_keys_main = ((GUIMy)(gameObject.AddComponent(typeof(GUIMy))));
         m_menu_type = eMenuType.MENU_MAINMENU;
         m_level_ix = -1;
-        this.m_gui_settings = ((gui_settings)(((UnityEngine.Component)this).GetComponent(typeof(global::gui_settings))));
+        this.m_gui_settings = ((gui_settings)(GetComponent(typeof(global::gui_settings))));
         this.m_gui_settings.SetGuiFonts(mySkin);
         if (!(PlatformUtils.IsLandscape()) && PlatformUtils.GetScreenHeight() < 500)
         {
@@ -86,7 +86,7 @@ public class gui_main_menu : MonoBehaviour
         }
         s_continue_enabled = UnityEngine.PlayerPrefs.HasKey("level_ix");
         globals.s_difficulty = (!(UnityEngine.PlayerPrefs.HasKey("MissionSelectDifficulty")) ? 0 : UnityEngine.PlayerPrefs.GetInt("MissionSelectDifficulty", 0));
-        globals.s_game_mode = (int)RuntimeServices.UnboxInt32((!(UnityEngine.PlayerPrefs.HasKey("MissionSelectGameMode")) ? (object)eGameMode.GM_ARCADE : (object)UnityEngine.PlayerPrefs.GetInt("MissionSelectGameMode", 0)));
+        globals.s_game_mode = RuntimeServices.UnboxInt32((!(UnityEngine.PlayerPrefs.HasKey("MissionSelectGameMode")) ? (object)eGameMode.GM_ARCADE : (object)UnityEngine.PlayerPrefs.GetInt("MissionSelectGameMode", 0)));
         s_mission_unlocked_ix = (!(UnityEngine.PlayerPrefs.HasKey("MissionUnlockedIx")) ? 0 : UnityEngine.PlayerPrefs.GetInt("MissionUnlockedIx", 0));
         if (globals.s_all_missions_unlocked)
         {
@@ -108,11 +108,11 @@ public class gui_main_menu : MonoBehaviour
         PlayerScoreData score_data;
         if (globals.s_chinese_version)
         {
-            for (int i = 0; i < Extensions.get_length(((System.Array)(s_difficulty_texts))); i++)
+            for (int i = 0; i < Extensions.get_length(s_difficulty_texts); i++)
             {
                 s_difficulty_texts_translated[i] = TextsLibrary.LocalizeText(s_difficulty_texts[i]);
             }
-            for (int i = 0; i < Extensions.get_length(((System.Array)(s_game_mode_texts))); i++)
+            for (int i = 0; i < Extensions.get_length(s_game_mode_texts); i++)
             {
                 s_game_mode_texts_translated[i] = TextsLibrary.LocalizeText(s_game_mode_texts[i]);
             }
@@ -243,9 +243,9 @@ public class gui_main_menu : MonoBehaviour
         // The mission array is built once here. Every later index, including
         // s_mission_selected_ix, s_mission_unlocked_ix and s_mission_passed_ix, must stay below
         // its length.
-        m_missions = ((MissionData[])(((global::UnityScript.Lang.Array)(new_missions)).ToBuiltin(typeof(MissionData))));
+        m_missions = ((MissionData[])(new_missions.ToBuiltin(typeof(MissionData))));
         new_missions = null;
-        for (int i = 0; i < Extensions.get_length(((System.Array)(m_missions))); i++)
+        for (int i = 0; i < Extensions.get_length(m_missions); i++)
         {
             // Two modes are read per mission; globals.s_game_mode_sufix must have at least two
             // entries. Missing keys default to 0.
@@ -303,13 +303,13 @@ public class gui_main_menu : MonoBehaviour
         if (globals.s_chinese_version || PlatformUtils.IsLandscape())
         {
             UnityEngine.Texture loaded_texture;
-            loaded_texture = GUIMy.LoadGUITexture(((UnityEngine.Object)(help_screen_texture)).name);
-            if (((bool)((UnityEngine.Object)(loaded_texture))))
+            loaded_texture = GUIMy.LoadGUITexture(help_screen_texture.name);
+            if (loaded_texture)
             {
                 this.help_screen_texture = loaded_texture;
             }
-            loaded_texture = GUIMy.LoadGUITexture(((UnityEngine.Object)(background_texture)).name);
-            if (((bool)((UnityEngine.Object)(loaded_texture))))
+            loaded_texture = GUIMy.LoadGUITexture(background_texture.name);
+            if (loaded_texture)
             {
                 this.background_texture = loaded_texture;
             }
@@ -326,8 +326,8 @@ public class gui_main_menu : MonoBehaviour
         // level loaded on every OnGUI call until the scene changes.
         if (m_level_ix != -1)
         {
-            UnityEngine.GameObject music = ((UnityEngine.GameObject)(global::UnityEngine.GameObject.Find("Music")));
-            if (((bool)((UnityEngine.Object)(music))) && ((bool)((UnityEngine.Object)(music.audio))))
+            UnityEngine.GameObject music = global::UnityEngine.GameObject.Find("Music");
+            if (music && music.audio)
             {
                 music.audio.Stop();
             }
@@ -337,7 +337,7 @@ public class gui_main_menu : MonoBehaviour
         {
             // This draws a single "." label before the background on every frame.
             UnityEngine.GUI.Label(PlatformUtils.GuiRect(160F, 240F, 20F, 20F), ".");
-            if (((bool)((UnityEngine.Object)(background_texture))))
+            if (background_texture)
             {
                 UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRectFull(), background_texture, UnityEngine.ScaleMode.StretchToFill, false);
             }
@@ -410,8 +410,8 @@ public class gui_main_menu : MonoBehaviour
         int x_offset = 20;
         if (!(globals.s_sony_xperia))
         {
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)checked(x_offset + 50), (float)yp, 15F, 64F), m_gui_settings.chain_texture);
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)checked(x_offset + button_width - 50), (float)yp, 15F, 64F), m_gui_settings.chain_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(checked(x_offset + 50), yp, 15F, 64F), m_gui_settings.chain_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(checked(x_offset + button_width - 50), yp, 15F, 64F), m_gui_settings.chain_texture);
         }
         yp = checked(yp + (globals.s_demo ? 5 : 10));
         // GUI.enabled is set false only around the Continue button and set true again right after
@@ -421,9 +421,9 @@ public class gui_main_menu : MonoBehaviour
             UnityEngine.GUI.enabled = false;
         }
         this.m_gui_keys_main.BeginKeys();
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "Continue"))
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "Continue"))
         {
             // A return value of -1 means no checkpoint could be loaded, and the menu stays where
             // it is.
@@ -437,11 +437,11 @@ public class gui_main_menu : MonoBehaviour
         {
             UnityEngine.GUI.enabled = true;
         }
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 20), (float)(yp + 20), 16F, 16F)), hole_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 20, yp + 20, 16F, 16F)), hole_texture);
         yp = checked(yp + (button_height + free_space_between_button));
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "New Game"))
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "New Game"))
         {
             InitMissionSelect();
             m_menu_type = eMenuType.MENU_MISSION_SELECT;
@@ -451,86 +451,86 @@ public class gui_main_menu : MonoBehaviour
                 AdsUtils.RequestFreshAd();
             }
         }
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 60), (float)(yp + 30), 16F, 16F)), hole_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 60, yp + 30, 16F, 16F)), hole_texture);
         yp = checked(yp + (button_height + free_space_between_button));
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), (PlatformUtils.IsAndroid() ? "High Scores" : "Leaderboards")))
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), (PlatformUtils.IsAndroid() ? "High Scores" : "Leaderboards")))
         {
             online_score = "";
             m_menu_type = eMenuType.MENU_SCORE;
         }
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 30), (float)(yp + 35), 16F, 16F)), hole_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 30, yp + 35, 16F, 16F)), hole_texture);
         yp = checked(yp + (button_height + free_space_between_button));
         if (globals.s_use_achievements)
         {
-            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-            if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "Achievements"))
+            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+            if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "Achievements"))
             {
                 InitMissionSelect();
                 m_menu_type = eMenuType.MENU_ACHIEVEMENTS;
             }
-            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 30), (float)(yp + 30), 16F, 16F)), hole_texture);
+            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 30, yp + 30, 16F, 16F)), hole_texture);
             yp = checked(yp + (button_height + free_space_between_button));
         }
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "Settings"))
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "Settings"))
         {
             m_menu_type = eMenuType.MENU_SETTINGS;
         }
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 40), (float)(yp + 35), 16F, 16F)), hole_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 40, yp + 35, 16F, 16F)), hole_texture);
         yp = checked(yp + (button_height + free_space_between_button));
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-        if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "Help"))
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+        if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "Help"))
         {
             m_menu_type = eMenuType.MENU_HELP;
         }
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 70), (float)(yp + 20), 16F, 16F)), hole_texture);
-        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 40), (float)(yp + 35), 16F, 16F)), hole_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 70, yp + 20, 16F, 16F)), hole_texture);
+        UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 40, yp + 35, 16F, 16F)), hole_texture);
         yp = checked(yp + (button_height + free_space_between_button));
         if (globals.s_demo)
         {
             if (PlatformUtils.IsAndroid())
             {
-                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
+                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
             }
-            if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "Full Version Info"))
+            if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "Full Version Info"))
             {
                 // The last scene in the build is loaded here, and the flag records that it was
                 // reached from the main menu.
                 m_level_ix = checked(global::UnityEngine.Application.levelCount - 1);
                 gui_victory_finished_game_level.s_from_main_menu = true;
             }
-            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 70), (float)(yp + 36), 16F, 16F)), hole_texture);
+            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 70, yp + 36, 16F, 16F)), hole_texture);
             yp = checked(yp + (button_height + free_space_between_button));
         }
         if (globals.s_motorola)
         {
             if (PlatformUtils.IsAndroid())
             {
-                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
-                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 50), (float)(yp + 32), 15F, 64F)), m_gui_settings.chain_texture);
+                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
+                UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 50, yp + 32, 15F, 64F)), m_gui_settings.chain_texture);
             }
-            if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "About"))
+            if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "About"))
             {
                 m_menu_type = eMenuType.MENU_INFO;
             }
-            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + button_width - 70), (float)(yp + 36), 16F, 16F)), hole_texture);
+            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + button_width - 70, yp + 36, 16F, 16F)), hole_texture);
             yp = checked(yp + (button_height + free_space_between_button));
         }
         if (PlatformUtils.IsAndroid())
         {
             // On Android, Escape also quits unless GUIMy has keys locked. Quitting kills the
             // process outright, so nothing after this runs.
-            if (m_gui_keys_main.Button(PlatformUtils.GuiRect((float)x_offset, (float)yp, (float)button_width, (float)button_height), "Exit game") || (!(GUIMy.GetKeysLocked()) && global::UnityEngine.Input.GetKeyDown(KeyCode.Escape)))
+            if (m_gui_keys_main.Button(PlatformUtils.GuiRect(x_offset, yp, button_width, button_height), "Exit game") || (!(GUIMy.GetKeysLocked()) && global::UnityEngine.Input.GetKeyDown(KeyCode.Escape)))
             {
                 global::System.Diagnostics.Process.GetCurrentProcess().Kill();
             }
-            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)(x_offset + 60), (float)(yp + 20), 16F, 16F)), hole_texture);
+            UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(x_offset + 60, yp + 20, 16F, 16F)), hole_texture);
             yp = checked(yp + (button_height + free_space_between_button));
         }
         yp = checked(yp + (button_height + free_space_between_button));
@@ -561,10 +561,10 @@ public class gui_main_menu : MonoBehaviour
         if (global::UnityEngine.Input.GetMouseButtonDown(0))
         {
             int mouse_pos_y = checked((int)(PlatformUtils.GetScreenHeight() - global::UnityEngine.Input.mousePosition.y));
-            UnityEngine.Rect list_rect = PlatformUtils.GuiRect((float)0, (float)165, (float)325, (float)260);
+            UnityEngine.Rect list_rect = PlatformUtils.GuiRect(0, 165, 325, 260);
             // A press starts a swipe only when it lands strictly inside the list band. Otherwise
             // the -666 marker disables dragging until the next press.
-            if (!(((float)mouse_pos_y <= list_rect.y)) && !(((float)mouse_pos_y >= list_rect.y + list_rect.height)))
+            if (!(mouse_pos_y <= list_rect.y) && !(mouse_pos_y >= list_rect.y + list_rect.height))
             {
                 m_start_mouse_pos_y = UnityEngine.Input.mousePosition.y;
             }
@@ -632,7 +632,7 @@ public class gui_main_menu : MonoBehaviour
         float inv_timer = 1F / move_timer;
         while (move_timer > 0)
         {
-            m_mission_list_pos_y = global::UnityEngine.Mathf.SmoothStep((float)checked(_new_mission_ix * s_mission_select_height), start_list_pos_y, inv_timer * move_timer);
+            m_mission_list_pos_y = global::UnityEngine.Mathf.SmoothStep(checked(_new_mission_ix * s_mission_select_height), start_list_pos_y, inv_timer * move_timer);
             move_timer -= UnityEngine.Time.deltaTime;
             yield return null;
         }
@@ -645,8 +645,8 @@ public class gui_main_menu : MonoBehaviour
         int mouse_pos_y = checked((int)(PlatformUtils.GetScreenHeight() - global::UnityEngine.Input.mousePosition.y));
         // The content height is 50 units per achievement plus 50, scaled by 1.6. For example, 20
         // achievements give 1050 * 1.6 = 1680.
-        int scroll_area_height = checked((int)((((float)(checked((Extensions.get_length(((System.Array)(Achievements.s_achievements))) * 50 + 50)))) * 1.6F)));
-        UnityEngine.Rect list_rect = PlatformUtils.GuiRect((float)0, (float)30, (float)320, (float)400);
+        int scroll_area_height = checked((int)(checked(Extensions.get_length(Achievements.s_achievements) * 50 + 50) * 1.6F));
+        UnityEngine.Rect list_rect = PlatformUtils.GuiRect(0, 30, 320, 400);
         if (global::UnityEngine.Input.GetMouseButtonDown(0))
         {
             // A tap that stops a moving list sets the wait flag, which the unused list view reads
@@ -657,7 +657,7 @@ public class gui_main_menu : MonoBehaviour
             }
             m_list_scroll_speed = 0;
             m_list_scrolling = false;
-            if (!(((float)mouse_pos_y <= list_rect.y)) && !(((float)mouse_pos_y >= list_rect.y + list_rect.height)))
+            if (!(mouse_pos_y <= list_rect.y) && !(mouse_pos_y >= list_rect.y + list_rect.height))
             {
                 m_list_mouse_down = true;
                 m_list_prev_mouse_pos_y = mouse_pos_y;
@@ -684,18 +684,18 @@ public class gui_main_menu : MonoBehaviour
                 {
                     // The release speed is a smoothed pixels-per-second value. Frames with zero
                     // delta time are skipped to avoid dividing by zero.
-                    m_list_scroll_speed = global::UnityEngine.Mathf.Lerp(m_list_scroll_speed, (((float)shift_delta)) / delta_time, 0.2F);
+                    m_list_scroll_speed = global::UnityEngine.Mathf.Lerp(m_list_scroll_speed, shift_delta / delta_time, 0.2F);
                 }
             }
         }
         float movement;
         if (!(m_list_mouse_down) && m_list_scroll_speed != 0)
         {
-            movement = (((float)m_list_scroll_speed)) * delta_time;
+            movement = m_list_scroll_speed * delta_time;
             m_list_scroll_pos.y = m_list_scroll_pos.y - movement;
             // Inertia decays in proportion to speed and time and snaps to 0 below 10 per second.
             m_list_scroll_speed = m_list_scroll_speed - 1F * m_list_scroll_speed * delta_time;
-            if (!(global::UnityEngine.Mathf.Abs((((float)m_list_scroll_speed))) >= 10F))
+            if (!(global::UnityEngine.Mathf.Abs(m_list_scroll_speed) >= 10F))
             {
                 m_list_scroll_speed = 0;
             }
@@ -735,15 +735,15 @@ public class gui_main_menu : MonoBehaviour
         }
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)160, (float)320, (float)270), "", new UnityEngine.GUIStyle("box_2"));
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)162, (float)314, (float)265), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)162, (float)314, (float)265), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 160, 320, 270), "", new UnityEngine.GUIStyle("box_2"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 162, 314, 265), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 162, 314, 265), " ");
         MissionData mission_data = null;
         // The animated offset is scaled through GuiRect so it matches the scaled scroll view
         // coordinates.
-        float list_scroll_pos_y = PlatformUtils.GuiRect((float)0, (float)0, (float)0, (float)this.m_mission_list_pos_y).height;
+        float list_scroll_pos_y = PlatformUtils.GuiRect(0, 0, 0, m_mission_list_pos_y).height;
         // The content height covers only unlocked missions plus 80 units of padding.
-        UnityEngine.GUI.BeginScrollView(PlatformUtils.GuiRect((float)0, (float)165, (float)325, (float)260), new UnityEngine.Vector2((float)0, list_scroll_pos_y), PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)checked((s_mission_unlocked_ix + 1) * s_mission_select_height + 80)));
+        UnityEngine.GUI.BeginScrollView(PlatformUtils.GuiRect(0, 165, 325, 260), new UnityEngine.Vector2(0, list_scroll_pos_y), PlatformUtils.GuiRect(0, 0, 320, checked((s_mission_unlocked_ix + 1) * s_mission_select_height + 80)));
         // Only the selected mission and up to two on each side are drawn, clamped to the unlocked
         // range.
         int first = global::UnityEngine.Mathf.Clamp(checked(s_mission_selected_ix - 2), 0, s_mission_unlocked_ix);
@@ -764,21 +764,21 @@ public class gui_main_menu : MonoBehaviour
         for (i = first; i <= last; i = checked(i + 1))
         {
             mission_data = m_missions[i];
-            if (((bool)((UnityEngine.Object)(mission_data.mission_texture))))
+            if (mission_data.mission_texture)
             {
                 col_k = 1F;
                 UnityEngine.GUI.color = new Color(col_k, col_k, col_k, 1F);
                 UnityEngine.GUI.contentColor = UnityEngine.GUI.color;
-                GUIMy.Box(PlatformUtils.GuiRect((float)4, (float)checked(i * s_mission_select_height + 40 + 140), (float)312, (float)30), mission_data.mission_name, name_style);
+                GUIMy.Box(PlatformUtils.GuiRect(4, checked(i * s_mission_select_height + 40 + 140), 312, 30), mission_data.mission_name, name_style);
                 UnityEngine.GUI.contentColor = contentColor;
-                UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)4, (float)checked(i * s_mission_select_height + 40), (float)312, (float)145), mission_data.mission_texture, UnityEngine.ScaleMode.StretchToFill, false);
-                UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)4, (float)checked(i * s_mission_select_height + 40), (float)312, (float)145), "", new UnityEngine.GUIStyle("box_2_empty"));
+                UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(4, checked(i * s_mission_select_height + 40), 312, 145), mission_data.mission_texture, UnityEngine.ScaleMode.StretchToFill, false);
+                UnityEngine.GUI.Box(PlatformUtils.GuiRect(4, checked(i * s_mission_select_height + 40), 312, 145), "", new UnityEngine.GUIStyle("box_2_empty"));
                 // In game mode 1 a mission is locked beyond the last passed index. Its stats are
                 // hidden and a hint is shown instead of achievements.
                 bool mission_locked = globals.s_game_mode == (int)eGameMode.GM_SURVIVAL && i > s_mission_passed_ix;
                 if (!(mission_locked) && !(globals.s_chinese_version))
                 {
-                    globals.ShadowTextSmall2(PlatformUtils.GuiRect((float)checked(10 + row_height + 5), (float)checked(i * s_mission_select_height + 44), (float)checked(320 - row_height - 5), (float)row_height), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Score: ", mission_data.score[globals.s_game_mode].ToString()), "       Kill Percentage: "), mission_data.kill_percentage[globals.s_game_mode].ToString()), "%"), new Color(2F, 2F, 2F, 2F) * col_k);
+                    globals.ShadowTextSmall2(PlatformUtils.GuiRect(checked(10 + row_height + 5), checked(i * s_mission_select_height + 44), checked(320 - row_height - 5), row_height), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Score: ", mission_data.score[globals.s_game_mode].ToString()), "       Kill Percentage: "), mission_data.kill_percentage[globals.s_game_mode].ToString()), "%"), new Color(2F, 2F, 2F, 2F) * col_k);
                 }
                 if (globals.s_use_achievements)
                 {
@@ -786,7 +786,7 @@ public class gui_main_menu : MonoBehaviour
                     {
                         AchievementMy ach = null;
                         int row_ix = 1;
-                        for (int k = 0; k < Extensions.get_length(((System.Array)(Achievements.s_achievements))); k = checked(k + 1))
+                        for (int k = 0; k < Extensions.get_length(Achievements.s_achievements); k = checked(k + 1))
                         {
                             ach = Achievements.s_achievements[k];
                             // Achievements are listed one row each, below the stats line, for this
@@ -797,17 +797,17 @@ public class gui_main_menu : MonoBehaviour
                                 if (ach.done)
                                 {
                                     UnityEngine.GUI.color = new Color(0F, 0F, 0F, 1F) * col_k;
-                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)8, (float)(row_y - 2), (float)(row_height + 4), (float)(row_height + 4))), star_texture);
+                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(8, row_y - 2, row_height + 4, row_height + 4)), star_texture);
                                     UnityEngine.GUI.color = new Color(1F, 1F, 1F, 1F) * col_k;
-                                    UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)10, (float)row_y, (float)row_height, (float)row_height), star_texture);
-                                    globals.ShadowTextSmall2(PlatformUtils.GuiRect((float)checked(10 + row_height + 5), (float)row_y, (float)checked(320 - row_height - 5), (float)row_height), ach.text_1, new Color(1.5F, 0.9F, 0F, 2F) * col_k);
+                                    UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(10, row_y, row_height, row_height), star_texture);
+                                    globals.ShadowTextSmall2(PlatformUtils.GuiRect(checked(10 + row_height + 5), row_y, checked(320 - row_height - 5), row_height), ach.text_1, new Color(1.5F, 0.9F, 0F, 2F) * col_k);
                                 }
                                 else
                                 {
                                     UnityEngine.GUI.color = new Color(0.3F, 0.3F, 0.3F, 0.75F) * col_k;
-                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect((float)8, (float)(row_y - 2), (float)(row_height + 4), (float)(row_height + 4))), star_texture);
+                                    UnityEngine.GUI.DrawTexture(checked(PlatformUtils.GuiRect(8, row_y - 2, row_height + 4, row_height + 4)), star_texture);
                                     UnityEngine.GUI.color = new Color(col_k, col_k, col_k, 1F);
-                                    globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect((float)(10 + row_height + 5), (float)row_y, (float)(320 - row_height - 5), (float)row_height)), ach.text_1, new Color(2F, 2F, 2F, 2F) * col_k);
+                                    globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect(10 + row_height + 5, row_y, 320 - row_height - 5, row_height)), ach.text_1, new Color(2F, 2F, 2F, 2F) * col_k);
                                 }
                                 row_ix = checked(row_ix + 1);
                             }
@@ -816,8 +816,8 @@ public class gui_main_menu : MonoBehaviour
                     else
                     {
                         row_y = checked(i * s_mission_select_height + 44 + 1 * row_height);
-                        globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect((float)checked(10 + row_height + 5), (float)row_y, (float)checked(320 - row_height - 5), (float)row_height)), "Complete mission in Arcade mode to unlock", new Color(2F, 2F, 2F, 2F) * col_k);
-                        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRectNS((float)96, (float)checked(i * s_mission_select_height + 40 + 8), (float)128, (float)128), achievement_locked_icon);
+                        globals.ShadowTextSmall2(checked(PlatformUtils.GuiRect(checked(10 + row_height + 5), row_y, checked(320 - row_height - 5), row_height)), "Complete mission in Arcade mode to unlock", new Color(2F, 2F, 2F, 2F) * col_k);
+                        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRectNS(96, checked(i * s_mission_select_height + 40 + 8), 128, 128), achievement_locked_icon);
                     }
                 }
                 UnityEngine.GUI.color = prev_color;
@@ -833,25 +833,25 @@ public class gui_main_menu : MonoBehaviour
         // The selected index must be a valid mission index, because the Start button uses it
         // directly.
         mission_data = m_missions[s_mission_selected_ix];
-        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)3, (float)163, (float)314, (float)43), mission_gradient_texture);
+        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(3, 163, 314, 43), mission_gradient_texture);
         // The negative height draws the gradient flipped upward from the bottom edge.
-        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)3, (float)426, (float)314, (float)(-54)), mission_gradient_texture);
+        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(3, 426, 314, -54), mission_gradient_texture);
         if (globals.s_use_survival)
         {
-            UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)80), "", new UnityEngine.GUIStyle("box_2"));
-            globals.ShadowTextSmall(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)40), "Difficulty", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
-            globals.s_difficulty = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect((float)0, (float)30, (float)320, (float)50), globals.s_difficulty, s_difficulty_texts_translated, 3, new UnityEngine.GUIStyle("button_small"));
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)117, (float)42, (float)16, (float)16), hole_texture);
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)227, (float)58, (float)16, (float)16), hole_texture);
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)295, (float)45, (float)16, (float)16), hole_texture);
-            UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)80, (float)320, (float)80), "", new UnityEngine.GUIStyle("box_2"));
-            globals.ShadowTextSmall(PlatformUtils.GuiRect((float)0, (float)82, (float)320, (float)40), "Game Mode", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
-            globals.s_game_mode = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect((float)0, (float)110, (float)320, (float)50), globals.s_game_mode, s_game_mode_texts_translated, 2, new UnityEngine.GUIStyle("button_small"));
+            UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 80), "", new UnityEngine.GUIStyle("box_2"));
+            globals.ShadowTextSmall(PlatformUtils.GuiRect(0, 0, 320, 40), "Difficulty", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
+            globals.s_difficulty = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect(0, 30, 320, 50), globals.s_difficulty, s_difficulty_texts_translated, 3, new UnityEngine.GUIStyle("button_small"));
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(117, 42, 16, 16), hole_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(227, 58, 16, 16), hole_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(295, 45, 16, 16), hole_texture);
+            UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 80, 320, 80), "", new UnityEngine.GUIStyle("box_2"));
+            globals.ShadowTextSmall(PlatformUtils.GuiRect(0, 82, 320, 40), "Game Mode", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
+            globals.s_game_mode = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect(0, 110, 320, 50), globals.s_game_mode, s_game_mode_texts_translated, 2, new UnityEngine.GUIStyle("button_small"));
         }
         else
         {
-            UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)80, (float)320, (float)80), "", new UnityEngine.GUIStyle("box_2"));
-            globals.ShadowTextSmall(PlatformUtils.GuiRect((float)0, (float)80, (float)320, (float)40), "Difficulty", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
+            UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 80, 320, 80), "", new UnityEngine.GUIStyle("box_2"));
+            globals.ShadowTextSmall(PlatformUtils.GuiRect(0, 80, 320, 40), "Difficulty", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
             UnityEngine.GUIStyle difficulty_style = new UnityEngine.GUIStyle("button_small");
             if (globals.s_chinese_version && PlatformUtils.IsLandscape())
             {
@@ -859,7 +859,7 @@ public class gui_main_menu : MonoBehaviour
                 offset.y = 4F;
                 difficulty_style.contentOffset = offset;
             }
-            globals.s_difficulty = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect((float)0, (float)110, (float)320, (float)50), globals.s_difficulty, s_difficulty_texts_translated, 3, difficulty_style);
+            globals.s_difficulty = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect(0, 110, 320, 50), globals.s_difficulty, s_difficulty_texts_translated, 3, difficulty_style);
             if (globals.s_chinese_version && PlatformUtils.IsLandscape())
             {
                 offset = difficulty_style.contentOffset;
@@ -876,16 +876,16 @@ public class gui_main_menu : MonoBehaviour
             {
                 globals.s_difficulty = checked(globals.s_difficulty + 1);
             }
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)117, (float)122, (float)16, (float)16), hole_texture);
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)227, (float)138, (float)16, (float)16), hole_texture);
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)295, (float)125, (float)16, (float)16), hole_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(117, 122, 16, 16), hole_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(227, 138, 16, 16), hole_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(295, 125, 16, 16), hole_texture);
         }
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)430, (float)320, (float)50), "", new UnityEngine.GUIStyle("box_2"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 430, 320, 50), "", new UnityEngine.GUIStyle("box_2"));
         // Start is disabled for a mode 1 mission beyond the last passed one, the same rule used
         // for hiding stats.
         bool start_locked = globals.s_game_mode == (int)eGameMode.GM_SURVIVAL && s_mission_selected_ix > s_mission_passed_ix;
         UnityEngine.GUI.enabled = !(start_locked);
-        if (m_gui_keys_main.ButtonAccept(PlatformUtils.GuiRect((float)170, (float)430, (float)140, (float)50), "Start"))
+        if (m_gui_keys_main.ButtonAccept(PlatformUtils.GuiRect(170, 430, 140, 50), "Start"))
         {
             AdsUtils.HideAds();
             m_level_ix = mission_data.level_ix;
@@ -896,7 +896,7 @@ public class gui_main_menu : MonoBehaviour
             ClearCheckpoint();
         }
         UnityEngine.GUI.enabled = true;
-        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect((float)10, (float)430, (float)140, (float)50), "Back"))
+        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect(10, 430, 140, 50), "Back"))
         {
             AdsUtils.HideAds();
             m_menu_type = eMenuType.MENU_MAINMENU;
@@ -909,18 +909,18 @@ public class gui_main_menu : MonoBehaviour
         int list_area_height = checked((s_mission_unlocked_ix + 1) * 50 + 50);
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)230, (float)320, (float)200), "", new UnityEngine.GUIStyle("box_2"));
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)232, (float)314, (float)195), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)232, (float)314, (float)195), " ");
-        UnityEngine.GUI.BeginScrollView(PlatformUtils.GuiRect((float)0, (float)235, (float)320, (float)190), m_list_scroll_pos, PlatformUtils.GuiRect((float)0, (float)0, (float)310, (float)list_area_height));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 230, 320, 200), "", new UnityEngine.GUIStyle("box_2"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 232, 314, 195), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 232, 314, 195), " ");
+        UnityEngine.GUI.BeginScrollView(PlatformUtils.GuiRect(0, 235, 320, 190), m_list_scroll_pos, PlatformUtils.GuiRect(0, 0, 310, list_area_height));
         MissionData mission_data = null;
         for (int i = 0; i <= s_mission_unlocked_ix; i = checked(i + 1))
         {
             mission_data = m_missions[i];
             if (m_list_scrolling || s_mission_selected_ix == i || m_list_wait_button_up)
             {
-                UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)50, (float)checked(50 * i + 15), (float)270, (float)64), mission_data.mission_name, new UnityEngine.GUIStyle((s_mission_selected_ix != i ? "button_clear" : "button_selected")));
-                UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)checked(50 * i + 15), (float)64, (float)64), mission_data.mission_icon, new UnityEngine.GUIStyle((s_mission_selected_ix != i ? "button_clear_icon" : "button_selected_icon")));
+                UnityEngine.GUI.Button(PlatformUtils.GuiRect(50, checked(50 * i + 15), 270, 64), mission_data.mission_name, new UnityEngine.GUIStyle((s_mission_selected_ix != i ? "button_clear" : "button_selected")));
+                UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, checked(50 * i + 15), 64, 64), mission_data.mission_icon, new UnityEngine.GUIStyle((s_mission_selected_ix != i ? "button_clear_icon" : "button_selected_icon")));
             }
             else
             {
@@ -928,39 +928,39 @@ public class gui_main_menu : MonoBehaviour
                 {
                     UnityEngine.GUI.enabled = false;
                 }
-                if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)50, (float)checked(50 * i + 15), (float)270, (float)64), mission_data.mission_name, new UnityEngine.GUIStyle("button_small")))
+                if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(50, checked(50 * i + 15), 270, 64), mission_data.mission_name, new UnityEngine.GUIStyle("button_small")))
                 {
                     s_mission_selected_ix = i;
                     global::UnityEngine.MonoBehaviour.print("s_mission_selected_ix = i;");
                 }
                 UnityEngine.GUI.enabled = true;
-                UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)checked(50 * i + 15), (float)64, (float)64), mission_data.mission_icon, new UnityEngine.GUIStyle("button_small_icon"));
+                UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, checked(50 * i + 15), 64, 64), mission_data.mission_icon, new UnityEngine.GUIStyle("button_small_icon"));
             }
         }
         UnityEngine.GUI.EndScrollView();
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)230), "", new UnityEngine.GUIStyle("box_2"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 230), "", new UnityEngine.GUIStyle("box_2"));
         mission_data = m_missions[s_mission_selected_ix];
-        if (((bool)((UnityEngine.Object)(mission_data.mission_texture))))
+        if (mission_data.mission_texture)
         {
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)4, (float)81, (float)312, (float)145), mission_data.mission_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(4, 81, 312, 145), mission_data.mission_texture);
         }
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)80), "", new UnityEngine.GUIStyle("box_2"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 80), "", new UnityEngine.GUIStyle("box_2"));
         UnityEngine.GUI.color = new UnityEngine.Color(0.4F, 0.4F, 0.2F, 1F);
-        UnityEngine.GUI.Label(PlatformUtils.GuiRect((float)2, (float)2, (float)320, (float)40), "Difficulty", new UnityEngine.GUIStyle("text_small"));
+        UnityEngine.GUI.Label(PlatformUtils.GuiRect(2, 2, 320, 40), "Difficulty", new UnityEngine.GUIStyle("text_small"));
         UnityEngine.GUI.color = new UnityEngine.Color(0.2F, 0.2F, 0.2F, 1F);
-        UnityEngine.GUI.Label(PlatformUtils.GuiRect((float)1, (float)1, (float)320, (float)40), "Difficulty", new UnityEngine.GUIStyle("text_small"));
+        UnityEngine.GUI.Label(PlatformUtils.GuiRect(1, 1, 320, 40), "Difficulty", new UnityEngine.GUIStyle("text_small"));
         UnityEngine.GUI.color = new UnityEngine.Color(2F, 2F, 2F, 1F);
-        UnityEngine.GUI.Label(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)40), "Difficulty", new UnityEngine.GUIStyle("text_small"));
+        UnityEngine.GUI.Label(PlatformUtils.GuiRect(0, 0, 320, 40), "Difficulty", new UnityEngine.GUIStyle("text_small"));
         UnityEngine.GUI.color = prev_color;
-        globals.s_difficulty = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect((float)0, (float)30, (float)320, (float)50), globals.s_difficulty, s_difficulty_texts_translated, 3, new UnityEngine.GUIStyle("button_small"));
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)430, (float)320, (float)50), "", new UnityEngine.GUIStyle("box_2"));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)180, (float)430, (float)120, (float)50), "Start"))
+        globals.s_difficulty = UnityEngine.GUI.SelectionGrid(PlatformUtils.GuiRect(0, 30, 320, 50), globals.s_difficulty, s_difficulty_texts_translated, 3, new UnityEngine.GUIStyle("button_small"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 430, 320, 50), "", new UnityEngine.GUIStyle("box_2"));
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(180, 430, 120, 50), "Start"))
         {
             m_level_ix = mission_data.level_ix;
             UnityEngine.PlayerPrefs.SetInt("MissionSelectDifficulty", globals.s_difficulty);
             ClearCheckpoint();
         }
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)20, (float)430, (float)120, (float)50), "Back"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(20, 430, 120, 50), "Back"))
         {
             m_menu_type = eMenuType.MENU_MAINMENU;
         }
@@ -975,33 +975,33 @@ public class gui_main_menu : MonoBehaviour
     {
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)480), "", new UnityEngine.GUIStyle("box_2_empty"));
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)3, (float)314, (float)474), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)3, (float)314, (float)474), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)3, (float)314, (float)80), "", new UnityEngine.GUIStyle("box_2"));
-        globals.ShadowText(PlatformUtils.GuiRect((float)50, (float)15, (float)220, (float)50), (PlatformUtils.IsAndroid() ? "High Scores" : "High Scores - Offline"), new Color(1F, 1F, 1F, 1F));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 480), "", new UnityEngine.GUIStyle("box_2_empty"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 3, 314, 474), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 3, 314, 474), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 3, 314, 80), "", new UnityEngine.GUIStyle("box_2"));
+        globals.ShadowText(PlatformUtils.GuiRect(50, 15, 220, 50), (PlatformUtils.IsAndroid() ? "High Scores" : "High Scores - Offline"), new Color(1F, 1F, 1F, 1F));
         if (globals.s_chinese_version)
         {
             MissionData mission_data = null;
             for (int i = 0; i <= s_mission_unlocked_ix; i = checked(i + 1))
             {
                 mission_data = m_missions[i];
-                globals.ShadowTextSmall(PlatformUtils.GuiRect((float)20, (float)checked(90 + i * 30), (float)200, (float)50), mission_data.mission_name, new Color(2F, 2F, 2F, 1F), eTextAlign.TA_LEFT, true);
-                globals.ShadowTextSmall(PlatformUtils.GuiRect((float)200, (float)checked(90 + i * 30), (float)100, (float)50), mission_data.score[globals.s_game_mode].ToString(), new Color(2F, 2F, 2F, 1F), eTextAlign.TA_RIGHT, false);
+                globals.ShadowTextSmall(PlatformUtils.GuiRect(20, checked(90 + i * 30), 200, 50), mission_data.mission_name, new Color(2F, 2F, 2F, 1F), eTextAlign.TA_LEFT, true);
+                globals.ShadowTextSmall(PlatformUtils.GuiRect(200, checked(90 + i * 30), 100, 50), mission_data.score[globals.s_game_mode].ToString(), new Color(2F, 2F, 2F, 1F), eTextAlign.TA_RIGHT, false);
             }
-            UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)90, (float)375, (float)140, (float)40), "", new UnityEngine.GUIStyle("box_2_empty"));
-            globals.ShadowText(PlatformUtils.GuiRect((float)110, (float)370, (float)100, (float)50), globals.s_total_highest_score.ToString(), new Color(2F, 2F, 2F, 1F), false);
+            UnityEngine.GUI.Box(PlatformUtils.GuiRect(90, 375, 140, 40), "", new UnityEngine.GUIStyle("box_2_empty"));
+            globals.ShadowText(PlatformUtils.GuiRect(110, 370, 100, 50), globals.s_total_highest_score.ToString(), new Color(2F, 2F, 2F, 1F), false);
         }
         else
         {
             for (int i = 0; i < s_score_data.length; i = checked(i + 1))
             {
-                globals.ShadowTextSmall(PlatformUtils.GuiRect((float)10, (float)checked(90 + i * 30), (float)30, (float)50), RuntimeServices.op_Addition(checked(i + 1).ToString(), "."), new Color(2F, 2F, 2F, 1F), eTextAlign.TA_RIGHT, false);
-                globals.ShadowTextSmall(PlatformUtils.GuiRect((float)50, (float)checked(90 + i * 30), (float)200, (float)50), ((PlayerScoreData)(s_score_data[i])).player_name, new Color(2F, 2F, 2F, 1F), eTextAlign.TA_LEFT, false);
-                globals.ShadowTextSmall(PlatformUtils.GuiRect((float)200, (float)checked(90 + i * 30), (float)100, (float)50), ((PlayerScoreData)(s_score_data[i])).score.ToString(), new Color(2F, 2F, 2F, 1F), eTextAlign.TA_RIGHT, false);
+                globals.ShadowTextSmall(PlatformUtils.GuiRect(10, checked(90 + i * 30), 30, 50), RuntimeServices.op_Addition(checked(i + 1).ToString(), "."), new Color(2F, 2F, 2F, 1F), eTextAlign.TA_RIGHT, false);
+                globals.ShadowTextSmall(PlatformUtils.GuiRect(50, checked(90 + i * 30), 200, 50), ((PlayerScoreData)(s_score_data[i])).player_name, new Color(2F, 2F, 2F, 1F), eTextAlign.TA_LEFT, false);
+                globals.ShadowTextSmall(PlatformUtils.GuiRect(200, checked(90 + i * 30), 100, 50), ((PlayerScoreData)(s_score_data[i])).score.ToString(), new Color(2F, 2F, 2F, 1F), eTextAlign.TA_RIGHT, false);
             }
         }
-        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect((float)60, (float)420, (float)200, (float)50), "Back"))
+        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect(60, 420, 200, 50), "Back"))
         {
             m_menu_type = eMenuType.MENU_MAINMENU;
         }
@@ -1013,29 +1013,29 @@ public class gui_main_menu : MonoBehaviour
         // frame.
         player_controller.s_player_coins = 5000;
         player_controller.s_player_score = 1000;
-        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)50, (float)10, (float)220, (float)50), debug_texture.texture);
-        UnityEngine.GUI.Label(PlatformUtils.GuiRect((float)50, (float)10, (float)220, (float)50), "DEBUG");
+        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(50, 10, 220, 50), debug_texture.texture);
+        UnityEngine.GUI.Label(PlatformUtils.GuiRect(50, 10, 220, 50), "DEBUG");
         int y = 80;
         int button_height = 50;
         int free_space_between_button = 5;
         int button_width = 280;
         int x_offset = 20;
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Mission Select"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Mission Select"))
         {
             // This unlocks and marks as passed every mission for this session only; nothing here
             // is saved.
-            s_mission_unlocked_ix = checked(Extensions.get_length(((System.Array)(m_missions))) - 1);
+            s_mission_unlocked_ix = checked(Extensions.get_length(m_missions) - 1);
             s_mission_passed_ix = s_mission_unlocked_ix;
             InitMissionSelect();
             m_menu_type = eMenuType.MENU_MISSION_SELECT;
         }
         y = checked(y + (button_height + free_space_between_button));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Enter High Score"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Enter High Score"))
         {
             m_menu_type = eMenuType.MENU_ENTER_SCORE;
         }
         y = checked(y + (button_height + free_space_between_button));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Clear Score"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Clear Score"))
         {
             // Only the stored keys are deleted. The in-memory table keeps showing the old scores
             // until the process restarts.
@@ -1046,29 +1046,29 @@ public class gui_main_menu : MonoBehaviour
             }
         }
         y = checked(y + (button_height + free_space_between_button));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Clear Checkpoint"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Clear Checkpoint"))
         {
             ClearCheckpoint();
             UnityEngine.PlayerPrefs.DeleteKey("MissionUnlockedIx");
             UnityEngine.PlayerPrefs.DeleteKey("MissionPassedIx");
         }
         y = checked(y + (button_height + free_space_between_button));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Clear Stats"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Clear Stats"))
         {
             globals.ClearStatistics();
         }
         y = checked(y + (button_height + free_space_between_button));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Clear Achvmts"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Clear Achvmts"))
         {
             Achievements.ClearAchievements();
         }
         y = checked(y + (button_height + free_space_between_button));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Complete Achvmts"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Complete Achvmts"))
         {
             Achievements.CompleteAchievements();
         }
         y = checked(y + (button_height + free_space_between_button));
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)x_offset, (float)y, (float)button_width, (float)button_height), "Back"))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(x_offset, y, button_width, button_height), "Back"))
         {
             m_menu_type = eMenuType.MENU_MAINMENU;
         }
@@ -1080,14 +1080,14 @@ public class gui_main_menu : MonoBehaviour
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)(-4), (float)(-3), (float)326, (float)486), "", new UnityEngine.GUIStyle("box_2_empty"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(-4, -3, 326, 486), "", new UnityEngine.GUIStyle("box_2_empty"));
         if (PlatformUtils.IsLandscape())
         {
             UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRectFull(), help_screen_texture, UnityEngine.ScaleMode.StretchToFill, false);
         }
         else
         {
-            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)480), help_screen_texture);
+            UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(0, 0, 320, 480), help_screen_texture);
         }
         // The hint blinks: time times 2, truncated, switches parity every half second.
         int time_int = checked((int)((UnityEngine.Time.realtimeSinceStartup * 2F)));
@@ -1095,14 +1095,14 @@ public class gui_main_menu : MonoBehaviour
         {
             if (PlatformUtils.IsGuiScaled())
             {
-                globals.ShadowTextSmall(PlatformUtils.GuiRect((float)80, (float)485, (float)180, (float)20), "Tap to continue", new Color(2F, 2F, 2F, 1F), eTextAlign.TA_CENTER);
+                globals.ShadowTextSmall(PlatformUtils.GuiRect(80, 485, 180, 20), "Tap to continue", new Color(2F, 2F, 2F, 1F), eTextAlign.TA_CENTER);
             }
             else
             {
-                globals.ShadowTextSmall(PlatformUtils.GuiRect((float)80, (float)460, (float)180, (float)20), "Tap to continue", new Color(2F, 2F, 2F, 1F), eTextAlign.TA_CENTER);
+                globals.ShadowTextSmall(PlatformUtils.GuiRect(80, 460, 180, 20), "Tap to continue", new Color(2F, 2F, 2F, 1F), eTextAlign.TA_CENTER);
             }
         }
-        if (globals.s_sony_xperia && m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect((float)410, (float)430, (float)130, (float)50), "Back"))
+        if (globals.s_sony_xperia && m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect(410, 430, 130, 50), "Back"))
         {
             // Two frames pass before the menu switches, so the same tap is not also handled by the
             // main menu. The coroutine has to be running for this wait to happen.
@@ -1121,12 +1121,12 @@ public class gui_main_menu : MonoBehaviour
     }
     public virtual void  GUIFullVersionInfo()
     {
-        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)480), full_version_texture);
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)120, (float)420, (float)200, (float)60), "Visit AirAttack\nweb page", new UnityEngine.GUIStyle("button_small")))
+        UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRect(0, 0, 320, 480), full_version_texture);
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(120, 420, 200, 60), "Visit AirAttack\nweb page", new UnityEngine.GUIStyle("button_small")))
         {
             global::UnityEngine.Application.OpenURL("http://www.game-studio.example/airattacklite.html");
         }
-        else if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)5, (float)420, (float)110, (float)60), "Back", new UnityEngine.GUIStyle("button_small")))
+        else if (UnityEngine.GUI.Button(new UnityEngine.Rect(5, 420, 110, 60), "Back", new UnityEngine.GUIStyle("button_small")))
         {
             m_menu_type = eMenuType.MENU_MAINMENU;
         }
@@ -1136,27 +1136,27 @@ public class gui_main_menu : MonoBehaviour
     {
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)(-3), (float)(-3), (float)326, (float)486), "", new UnityEngine.GUIStyle("box_2_empty"));
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)480), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)480), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)80), "", new UnityEngine.GUIStyle("box_2"));
-        globals.ShadowText(PlatformUtils.GuiRect((float)50, (float)15, (float)220, (float)50), "New High Score", new Color(1F, 1F, 1F, 1F));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(-3, -3, 326, 486), "", new UnityEngine.GUIStyle("box_2_empty"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 480), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 480), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 80), "", new UnityEngine.GUIStyle("box_2"));
+        globals.ShadowText(PlatformUtils.GuiRect(50, 15, 220, 50), "New High Score", new Color(1F, 1F, 1F, 1F));
         if (globals.s_chinese_version)
         {
-            UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)90, (float)205, (float)140, (float)40), "", new UnityEngine.GUIStyle("box_2_empty"));
-            globals.ShadowText(PlatformUtils.GuiRect((float)110, (float)200, (float)100, (float)50), globals.s_total_highest_score.ToString(), new Color(2F, 2F, 2F, 1F), false);
+            UnityEngine.GUI.Box(PlatformUtils.GuiRect(90, 205, 140, 40), "", new UnityEngine.GUIStyle("box_2_empty"));
+            globals.ShadowText(PlatformUtils.GuiRect(110, 200, 100, 50), globals.s_total_highest_score.ToString(), new Color(2F, 2F, 2F, 1F), false);
         }
         else
         {
-            globals.ShadowText(PlatformUtils.GuiRect((float)50, (float)100, (float)220, (float)50), RuntimeServices.op_Addition("Score: ", player_controller.s_player_score.ToString()), new Color(2F, 2F, 2F, 1F));
+            globals.ShadowText(PlatformUtils.GuiRect(50, 100, 220, 50), RuntimeServices.op_Addition("Score: ", player_controller.s_player_score.ToString()), new Color(2F, 2F, 2F, 1F));
         }
         if (!(globals.s_chinese_version))
         {
-            globals.ShadowTextSmall(PlatformUtils.GuiRect((float)50, (float)240, (float)220, (float)50), "Tap to edit name", new Color(2F, 2F, 2F, 1F), eTextAlign.TA_CENTER);
+            globals.ShadowTextSmall(PlatformUtils.GuiRect(50, 240, 220, 50), "Tap to edit name", new Color(2F, 2F, 2F, 1F), eTextAlign.TA_CENTER);
             // The name is limited to 13 characters.
-            s_player_name = UnityEngine.GUI.TextField(PlatformUtils.GuiRect((float)50, (float)280, (float)220, (float)50), s_player_name, 13);
+            s_player_name = UnityEngine.GUI.TextField(PlatformUtils.GuiRect(50, 280, 220, 50), s_player_name, 13);
         }
-        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect((float)60, (float)400, (float)200, (float)50), (!(globals.s_chinese_version) ? "OK" : "Done")))
+        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect(60, 400, 200, 50), (!(globals.s_chinese_version) ? "OK" : "Done")))
         {
             // The new score is added, all entries are sorted with ScoreComparer, and the lowest is
             // popped, so the table returns to s_max_score_cnt entries. All slots are then
@@ -1173,7 +1173,7 @@ public class gui_main_menu : MonoBehaviour
                 sorted_score_data.Add(s_score_data[i]);
             }
             sorted_score_data.Sort(new ScoreComparer());
-            s_score_data = new global::UnityScript.Lang.Array((System.Collections.IEnumerable)sorted_score_data);
+            s_score_data = new global::UnityScript.Lang.Array(sorted_score_data);
             s_score_data.Pop();
             for (int i = 0; i < s_score_data.length; i = checked(i + 1))
             {
@@ -1189,7 +1189,7 @@ public class gui_main_menu : MonoBehaviour
         UnityEngine.Vector3 mouse_pos = global::UnityEngine.Input.mousePosition;
         // In debug builds, a press on the debug texture from the main menu opens the debug screen.
         // On that frame, list updates are skipped.
-        if (globals.s_debug && global::UnityEngine.Input.GetMouseButtonDown(0) && m_menu_type == eMenuType.MENU_MAINMENU && ((bool)((UnityEngine.Object)(debug_texture))) && ((UnityEngine.GUIElement)(debug_texture)).HitTest(mouse_pos))
+        if (globals.s_debug && global::UnityEngine.Input.GetMouseButtonDown(0) && m_menu_type == eMenuType.MENU_MAINMENU && debug_texture && debug_texture.HitTest(mouse_pos))
         {
             m_menu_type = eMenuType.MENU_DEBUG;
         }
@@ -1214,29 +1214,29 @@ public class gui_main_menu : MonoBehaviour
     {
         UnityEngine.Color prev_color = UnityEngine.GUI.color;
         int button_height = 40;
-        int list_area_height = checked((Extensions.get_length(((System.Array)(Achievements.s_achievements))) * button_height + 50));
+        int list_area_height = checked((Extensions.get_length(Achievements.s_achievements) * button_height + 50));
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
         UnityEngine.GUI.Box(PlatformUtils.GuiRectFull(), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)480), "", new UnityEngine.GUIStyle("box_2_empty"));
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)3, (float)314, (float)474), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)3, (float)314, (float)474), " ");
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)0, (float)0, (float)320, (float)30), "", new UnityEngine.GUIStyle("box_2"));
-        globals.ShadowTextSmall(PlatformUtils.GuiRect((float)50, (float)0, (float)220, (float)30), "Achievements - Offline", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
-        UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)3, (float)30, (float)314, (float)400), "", new UnityEngine.GUIStyle("box_2_empty"));
-        UnityEngine.GUI.BeginScrollView(PlatformUtils.GuiRect((float)0, (float)33, (float)320, (float)394), m_list_scroll_pos, PlatformUtils.GuiRect((float)0, (float)0, (float)310, (float)list_area_height));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 480), "", new UnityEngine.GUIStyle("box_2_empty"));
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 3, 314, 474), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 3, 314, 474), " ");
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(0, 0, 320, 30), "", new UnityEngine.GUIStyle("box_2"));
+        globals.ShadowTextSmall(PlatformUtils.GuiRect(50, 0, 220, 30), "Achievements - Offline", new Color(2F, 2F, 2F, 2F), eTextAlign.TA_CENTER);
+        UnityEngine.GUI.Box(PlatformUtils.GuiRect(3, 30, 314, 400), "", new UnityEngine.GUIStyle("box_2_empty"));
+        UnityEngine.GUI.BeginScrollView(PlatformUtils.GuiRect(0, 33, 320, 394), m_list_scroll_pos, PlatformUtils.GuiRect(0, 0, 310, list_area_height));
         AchievementMy ach_data = null;
-        for (int i = 0; i < Extensions.get_length(((System.Array)(Achievements.s_achievements))); i = checked(i + 1))
+        for (int i = 0; i < Extensions.get_length(Achievements.s_achievements); i = checked(i + 1))
         {
             ach_data = Achievements.s_achievements[i];
             UnityEngine.GUI.color = new UnityEngine.Color(2F, 2F, 2F, 1F);
-            UnityEngine.GUI.Label(PlatformUtils.GuiRect((float)50, (float)checked(button_height * i + 20), (float)270, (float)20), ach_data.short_name, new UnityEngine.GUIStyle("text_2"));
+            UnityEngine.GUI.Label(PlatformUtils.GuiRect(50, checked(button_height * i + 20), 270, 20), ach_data.short_name, new UnityEngine.GUIStyle("text_2"));
             UnityEngine.GUI.color = new UnityEngine.Color(1.2F, 0.8F, 0.4F, 1F);
-            UnityEngine.GUI.Label(PlatformUtils.GuiRect((float)50, (float)checked(button_height * i + 30), (float)270, (float)20), ach_data.text_1, new UnityEngine.GUIStyle("text_small_2"));
+            UnityEngine.GUI.Label(PlatformUtils.GuiRect(50, checked(button_height * i + 30), 270, 20), ach_data.text_1, new UnityEngine.GUIStyle("text_small_2"));
             UnityEngine.GUI.color = prev_color;
-            UnityEngine.GUI.Box(PlatformUtils.GuiRect((float)6, (float)checked(button_height * i + 15), (float)40, (float)40), (!(ach_data.done) ? achievement_locked_icon : ach_data.icon), new UnityEngine.GUIStyle("button_hidden_icon"));
+            UnityEngine.GUI.Box(PlatformUtils.GuiRect(6, checked(button_height * i + 15), 40, 40), (!(ach_data.done) ? achievement_locked_icon : ach_data.icon), new UnityEngine.GUIStyle("button_hidden_icon"));
         }
         UnityEngine.GUI.EndScrollView();
-        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect((float)60, (float)430, (float)200, (float)50), "Back", new UnityEngine.GUIStyle("button_small")))
+        if (UnityEngine.GUI.Button(PlatformUtils.GuiRect(60, 430, 200, 50), "Back", new UnityEngine.GUIStyle("button_small")))
         {
             m_menu_type = eMenuType.MENU_MAINMENU;
         }
@@ -1246,12 +1246,12 @@ public class gui_main_menu : MonoBehaviour
     {
         // The info screen draws only in the Motorola build and only when the texture is set.
         // Otherwise it shows nothing and has no Back button.
-        if (!(globals.s_motorola) || !((bool)((UnityEngine.Object)(info_texture))))
+        if (!(globals.s_motorola) || !info_texture)
         {
             return;
         }
         UnityEngine.GUI.DrawTexture(PlatformUtils.GuiRectFull(), info_texture, UnityEngine.ScaleMode.StretchToFill);
-        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect((float)80, (float)440, (float)160, (float)50), "Back"))
+        if (m_gui_keys_main.ButtonCancel(PlatformUtils.GuiRect(80, 440, 160, 50), "Back"))
         {
             m_menu_type = eMenuType.MENU_MAINMENU;
         }
